@@ -1,0 +1,207 @@
+using UnityEngine;
+
+public class AnatomySharedData : MonoBehaviour{
+
+	public enum TYPE_EXERCISE{
+		FIND_EXERCISE,
+		TEST_EXERCISE,
+		QUIZ_EXERCISE
+	}
+
+	public enum TYPE_SYSTEM{
+		DIGESTIVE_SYSTEM,
+		RESPIRATORY_SYSTEM,
+		CIRCULATION_SYSTEM,
+		EXCRETORY_SYSTEM,
+		CENTRAL_NERVOUS_SYSTEM,
+		SKELETAL_SYSTEM,
+		MUSCULAR_SYSTEM,
+		REPRODUCTIVE_BOY_SYSTEM,
+		REPRODUCTIVE_GIRL_SYSTEM,
+		COMMON_GROUPS,
+		DEFAULT
+	}
+
+	public static TYPE_SYSTEM[] digestive_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] respiration_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] circulation_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] excretor_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] nervous_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] skeletal_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] muscular_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.EXCRETORY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] reproductive_boy_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM
+	};
+
+	public static TYPE_SYSTEM[] reproductive_girl_system_links = 
+		new TYPE_SYSTEM[]{
+		TYPE_SYSTEM.SKELETAL_SYSTEM, 
+		TYPE_SYSTEM.RESPIRATORY_SYSTEM, 
+		TYPE_SYSTEM.DIGESTIVE_SYSTEM, 
+		TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM,
+		TYPE_SYSTEM.MUSCULAR_SYSTEM,
+		TYPE_SYSTEM.CIRCULATION_SYSTEM,
+		TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM
+	};
+
+	public static bool is_arabic = false;
+
+	public static string getNameSystem(TYPE_SYSTEM tSistem){
+		string name_system = string.Empty;
+		switch (tSistem) {
+		case TYPE_SYSTEM.CIRCULATION_SYSTEM:
+			name_system = "Circulation";
+			break;
+		case TYPE_SYSTEM.RESPIRATORY_SYSTEM:
+			name_system = "Respiratory";
+			break;
+		case TYPE_SYSTEM.EXCRETORY_SYSTEM:
+			name_system = "Excretory";
+			break;
+		case TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM:
+			name_system = "Central_Nervous";
+			break;
+		case TYPE_SYSTEM.SKELETAL_SYSTEM:
+			name_system = "Skeletal";
+			break;
+		case TYPE_SYSTEM.MUSCULAR_SYSTEM:
+			name_system = "Muscular";
+			break;
+		case TYPE_SYSTEM.DIGESTIVE_SYSTEM:
+			name_system = "Digestive";
+			break;
+		case TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM:
+			name_system = "Reproductive_Boy";
+			break;
+		case TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM:
+			name_system = "Reproductive_Girl";
+			break;
+		case TYPE_SYSTEM.COMMON_GROUPS:
+			name_system = "Common_Groups";
+			break;
+		default:
+			break;
+		}
+
+		return name_system;
+	}
+
+	public static TYPE_SYSTEM getSystemByName(string _name){
+		TYPE_SYSTEM system_name = TYPE_SYSTEM.DEFAULT;
+		switch (_name) {
+		case "Circulation":
+			system_name = TYPE_SYSTEM.CIRCULATION_SYSTEM;
+			break;
+		case "Respiratory":
+			system_name = TYPE_SYSTEM.RESPIRATORY_SYSTEM;
+			break;
+		case "Excretory":
+			system_name = TYPE_SYSTEM.EXCRETORY_SYSTEM;
+			break;
+		case "Central_Nervous":
+			system_name = TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM;
+			break;
+		case "Skeletal":
+			system_name = TYPE_SYSTEM.SKELETAL_SYSTEM;
+			break;
+		case "Muscular":
+			system_name = TYPE_SYSTEM.MUSCULAR_SYSTEM;
+			break;
+		case "Digestive":
+			system_name = TYPE_SYSTEM.DIGESTIVE_SYSTEM;
+			break;
+		case "Reproductive_Boy":
+			system_name = TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM;
+			break;
+		case "Reproductive_Girl":
+			system_name = TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM;
+			break;
+		case "Common_Groups":
+			system_name = TYPE_SYSTEM.COMMON_GROUPS;
+			break;
+		default:
+			break;
+		}
+		return system_name;
+	}
+
+
+
+}
