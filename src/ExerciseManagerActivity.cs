@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using AnatomySharedData;
 
 using CD;
-using Analytics;
 using GUI;
 using Labels;
 
@@ -357,7 +355,7 @@ public class ExerciseManagerActivity : Activity, Observer
 
         ExerciseGUI_Control.enableNextQuestion(true);
 
-        Analytics.Analytics.GetInstance().SendEvent("Exercise", "Begin exercise " + typeExercise.ToString(), selectedSystem.ToString());
+        Analytics.GetInstance().SendEvent("Exercise", "Begin exercise " + typeExercise.ToString(), selectedSystem.ToString());
 
         StartCoroutine("nextExercise");
     }
@@ -579,7 +577,7 @@ public class ExerciseManagerActivity : Activity, Observer
             ExerciseGUI_Control.showFinalCount(exercise.correct_answers, exercise.incorrect_answers, exercise.points, exercise.getTotalTime(duration));
 
             float percent = ((float)(exercise.correct_answers) / (float)(exercise.correct_answers + exercise.incorrect_answers)) * 100f;
-            Analytics.Analytics.GetInstance().SendEvent("Exercise", ("Finish exercise " + typeExercise.ToString()), ((int)percent).ToString());
+            Analytics.GetInstance().SendEvent("Exercise", ("Finish exercise " + typeExercise.ToString()), ((int)percent).ToString());
 
             Visor3DActivity.getInstance().resetCamera();
             Visor3DActivity.getInstance().freeze();

@@ -1,5 +1,4 @@
 using CD;
-using Analytics;
 using GUI;
 using System;
 using UnityEngine;

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>Base class <c>Gui</c> of the interfaces of the application</summary>
+/// <remarks>A Gui is a MonoBehaviour on an object under "UI Root/Camera". <see cref="show"/>
+/// activates it and re-reads its texts (<see cref="refresh"/>); <see cref="hide"/> deactivates it.</remarks>
+public class Gui : MonoBehaviour
+{
+    #region Variables
+    // every Gui that woke, to refresh the texts of those shown
+    private static List<Gui> guis = new List<Gui>();
+
+    /// <summary>
+    /// Whether the Gui is frozen
+    /// </summary>
+    protected bool frozen = false;
+    #endregion
+
+    #region Unity methods
+    protected virtual void Awake()
+    {
+        register(this);
+    }
+    #endregion
+
+    #region Control methods
+    /// <summary>
+    /// Shows the Gui and refreshes its texts
+    /// </summary>
+    public virtual void show()
+    {
+        register(this);
+        frozen = false;
+        gameObject.SetActive(true);
+        refresh();
+    }
+
+    /// <summary>
+    /// Hides the Gui
+    /// </summary>
+    public virtual void hide()
+    {
+        register(this);
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Re-reads the texts of the Gui (in the current language)
+    /// </summary>
+    public virtual void refresh()
+    {
+    }
+
+    /// <summary>
+    /// Freezes the Gui until it is shown again
+    /// </summary>
+    public virtual void freeze()
+    {
+        frozen = true;
+    }
+    #endregion
+
+    #region Helper methods
+    /// <summary>
+    /// Refreshes the texts of every shown Gui
+    /// </summary>
+    public static void refreshAll()
+    {
+        guis.RemoveAll(g => g == null);
+        foreach (Gui gui in guis.ToArray())
+        {
+            if (gui != null && gui.gameObject.activeInHierarchy)
+                gui.refresh();
+        }
+    }
+
+    private static void register(Gui gui)
+    {
+        if (!guis.Contains(gui))
+            guis.Add(gui);
+    }
+    #endregion
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>Class <c>Language</c> that gives the texts of the application in the chosen language</summary>
+/// <remarks>The texts live in <c>Resources/Languages/&lt;CODE&gt;.txt</c>, one a line:
+/// <c>sheet&lt;TAB&gt;key&lt;TAB&gt;text</c> (lines that are empty or start with '#' are ignored,
+/// "\n" in a text is a new line). The index of languages is <c>Resources/Languages/Languages.txt</c>:
+/// <c>CODE&lt;TAB&gt;Name</c>. The texts of each language are read once and kept.</remarks>
+public class Language
+{
+    #region Variables
+    /// <summary>
+    /// Folder of the language data inside Resources
+    /// </summary>
+    public const string FOLDER = "Languages/";
+
+    // texts of each language read so far: code -> (sheet + TAB + key -> text)
+    private static Dictionary<string, Dictionary<string, string>> cache = new Dictionary<string, Dictionary<string, string>>();
+
+    // texts of the current language
+    private static Dictionary<string, string> current;
+    private static string currentCode;
+    #endregion
+
+    #region Control methods
+    /// <summary>
+    /// Gets a text in the language of <see cref="AppPlayerPrefs.language"/>
+    /// </summary>
+    /// <param name="key">key of the text</param>
+    /// <param name="sheet">sheet of the text</param>
+    /// <returns>the text, or a text holding "#!#" and "MISSING" when there is none</returns>
+    public static string Get(string key, string sheet)
+    {
+        string code = AppPlayerPrefs.language;
+        if (current == null || code != currentCode)
+        {
+            current = load(code);
+            currentCode = code;
+        }
+
+        string text;
+        if (key != null && sheet != null && current.TryGetValue(sheet + "\t" + key, out text))
+            return text;
+        return "#!#MISSING " + sheet + "/" + key + "#!#";
+    }
+
+    /// <summary>
+    /// Gets the languages that the data holds
+    /// </summary>
+    /// <returns>list of pairs: code of the language and its name in that language</returns>
+    public static List<KeyValuePair<string, string>> GetLanguages()
+    {
+        List<KeyValuePair<string, string>> languages = new List<KeyValuePair<string, string>>();
+        TextAsset asset = Resources.Load(FOLDER + "Languages") as TextAsset;
+        if (asset == null)
+        {
+            languages.Add(new KeyValuePair<string, string>(AppPlayerPrefs.DEFAULT_LANGUAGE, AppPlayerPrefs.DEFAULT_LANGUAGE));
+            return languages;
+        }
+        foreach (string raw in splitLines(asset.text))
+        {
+            string line = raw.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+                continue;
+            string[] parts = line.Split('\t');
+            string code = parts[0].Trim();
+            string name = parts.Length > 1 ? parts[1].Trim() : code;
+            languages.Add(new KeyValuePair<string, string>(code, name));
+        }
+        return languages;
+    }
+    #endregion
+
+    #region Helper methods
+    // Reads (once) the texts of a language
+    private static Dictionary<string, string> load(string code)
+    {
+        Dictionary<string, string> texts;
+        if (cache.TryGetValue(code, out texts))
+            return texts;
+
+        texts = new Dictionary<string, string>();
+        TextAsset asset = Resources.Load(FOLDER + code) as TextAsset;
+        if (asset != null)
+        {
+            foreach (string raw in splitLines(asset.text))
+            {
+                string line = raw.TrimEnd('\r');
+                if (line.Trim().Length == 0 || line.StartsWith("#"))
+                    continue;
+                string[] parts = line.Split(new char[] { '\t' }, 3);
+                if (parts.Length < 3)
+                    continue;
+                texts[parts[0].Trim() + "\t" + parts[1].Trim()] = parts[2].Replace("\\n", "\n");
+            }
+        }
+        else
+        {
+            Debug.LogError("Language data not found: " + FOLDER + code);
+        }
+        cache[code] = texts;
+        return texts;
+    }
+
+    private static string[] splitLines(string text)
+    {
+        if (text.Length > 0 && text[0] == '\uFEFF')
+            text = text.Substring(1);
+        return text.Replace("\r\n", "\n").Split('\n');
+    }
+    #endregion
+}
