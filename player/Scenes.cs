@@ -32,6 +32,14 @@ public static class Scenes
         return c;
     }
 
+    /// <summary>The scene's fade of a GUI: a TweenAlpha that waits until the code starts it.</summary>
+    static void Fade(GameObject go, float from, float to, float duration)
+    {
+        TweenAlpha fade = go.GetComponent<TweenAlpha>();
+        fade.from = from; fade.to = to; fade.duration = duration;
+        fade.enabled = false;
+    }
+
     static void Wake(params GameObject[] roots) { foreach (GameObject r in roots) r.SetActive(true); }
 
     static void BuildLoading()
@@ -69,6 +77,17 @@ public static class Scenes
         cam.GetComponent<Camera>().orthographic = true;
         foreach (string gui in Guis) Node(cam, gui, gui);
         Node(cam, "ExerciseFindGUI", "ExercisesGUI");
+        foreach (string system in new[] { "respiratory", "circulation", "skeletal", "muscular", "digestive", "excretory", "nervous", "reproductive" })
+            Node(cam, "Visor3DGUI/add_system/" + system + "Button");
+        Node(cam, "PopupGUI");
+        Node(cam, "ClickPlayGUI");
+        Node(cam, "BarGUI/btnHome"); Node(cam, "BarGUI/btnBack");
+        Node(cam, "BarGUI/LearnBarConfiguration", "LearnBarConfiguration");
+        Node(cam, "SelectedLabelGUI/SelectedLabel/Label_background/Label", "UILabel");
+        Node(cam, "SettingsExercisesGUI/PanelFindTestExercise/panelTimeAnswer/title", "UILabel");
+        Node(cam, "SettingsExercisesGUI/PopupTimer"); Node(cam, "SettingsExercisesGUI/PopupNumberQuestions");
+        Fade(cam.Find("LoadingGUI").gameObject, 1, 0, 0.5f);
+        Fade(cam.Find("SelectedLabelGUI").gameObject, 0, 1, 0.3f);
         Transform test = Node(cam, "ExerciseFindGUI/testExercise").transform;
         for (int i = 0; i < 4; i++) Node(test, "option" + i, "BoxCollider", "ButtonSendMessage");
         Transform labels = cam.Find("LabelsInfoGUI");
@@ -87,8 +106,8 @@ public static class Scenes
         // the body and the program
         GameObject main = Node(null, "Main");
         BuildBody(Node(main.transform, "BodySystem").transform);
-        Add(main, "Main");
         Add(main, "Visor_Manager");
+        Add(main, "Main");
 
         Wake(noAR, path, root, arCamera, marker2, udt, builder, background, main);
     }

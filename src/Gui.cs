@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Base class <c>Gui</c> of the interfaces of the application</summary>
-/// <remarks>A Gui is a MonoBehaviour on an object under "UI Root/Camera". <see cref="show"/>
-/// activates it and re-reads its texts (<see cref="refresh"/>); <see cref="hide"/> deactivates it.</remarks>
+/// <remarks>A Gui is a MonoBehaviour on an object under "UI Root/Camera". <see cref="hide"/>
+/// deactivates its children and <see cref="show"/> activates them again and re-reads its texts
+/// (<see cref="refresh"/>); the Gui's own object stays active, so it can be found and its Start and
+/// Update run while it is hidden.</remarks>
 public class Gui : MonoBehaviour
 {
     #region Variables
@@ -14,6 +16,14 @@ public class Gui : MonoBehaviour
     /// Whether the Gui is frozen
     /// </summary>
     protected bool frozen = false;
+
+    /// <summary>
+    /// Whether the Gui is shown
+    /// </summary>
+    public bool isShown { get; private set; }
+
+    // children that were active when the Gui was hidden
+    private List<GameObject> hiddenChildren = new List<GameObject>();
     #endregion
 
     #region Unity methods
@@ -32,6 +42,13 @@ public class Gui : MonoBehaviour
         register(this);
         frozen = false;
         gameObject.SetActive(true);
+        foreach (GameObject child in hiddenChildren)
+        {
+            if (child != null)
+                child.SetActive(true);
+        }
+        hiddenChildren.Clear();
+        isShown = true;
         refresh();
     }
 
@@ -41,7 +58,15 @@ public class Gui : MonoBehaviour
     public virtual void hide()
     {
         register(this);
-        gameObject.SetActive(false);
+        foreach (Transform child in transform)
+        {
+            if (child.gameObject.activeSelf)
+            {
+                hiddenChildren.Add(child.gameObject);
+                child.gameObject.SetActive(false);
+            }
+        }
+        isShown = false;
     }
 
     /// <summary>
@@ -69,7 +94,7 @@ public class Gui : MonoBehaviour
         guis.RemoveAll(g => g == null);
         foreach (Gui gui in guis.ToArray())
         {
-            if (gui != null && gui.gameObject.activeInHierarchy)
+            if (gui != null && gui.isShown && gui.gameObject.activeInHierarchy)
                 gui.refresh();
         }
     }

@@ -236,7 +236,7 @@ public class Visor3DActivity : Activity, Observable
     }
 
     /// <summary>
-    /// Method to finish activity: hides the visor's GUIs
+    /// Method to finish activity: hides the visor's GUIs and the body
     /// </summary>
     /// <returns>boolean</returns>
     public override bool finish()
@@ -252,6 +252,11 @@ public class Visor3DActivity : Activity, Observable
         closeInfo(true);
         Visor_GUI.hide();
         SelectedLabel_GUI.hide();
+
+        // The body hides with the visor
+        Visor_Manager visor = MainActivity.getInstance().managerVisor;
+        visor.activeSystem(false);
+        visor.manageCommon_groups();
 
         freeze();
         setState = State.CLOSED;
@@ -323,7 +328,7 @@ public class Visor3DActivity : Activity, Observable
             LabelsInfoActivity.getInstance().finish();
             return true;
         }
-        if (Info_GUI.gameObject.activeSelf)
+        if (Info_GUI.isShown)
         {
             closeInfo(false);
             return true;
@@ -532,7 +537,7 @@ public class Visor3DActivity : Activity, Observable
         selectedTip = string.Empty;
         selectedTitle = string.Empty;
 
-        if (Visor_GUI.gameObject.activeInHierarchy)
+        if (Visor_GUI.isShown)
             Visor_GUI.hideButtons();
     }
 
@@ -544,7 +549,7 @@ public class Visor3DActivity : Activity, Observable
             return;
 
         // A touch closes what is open over the view
-        if (Info_GUI.gameObject.activeSelf)
+        if (Info_GUI.isShown)
         {
             closeInfo(false);
             return;
@@ -609,7 +614,7 @@ public class Visor3DActivity : Activity, Observable
     /// </summary>
     public void hideAddSystem()
     {
-        if (Visor_GUI.gameObject.activeInHierarchy)
+        if (Visor_GUI.isShown)
             Visor_GUI.hideAddSystem();
         else
             isAddShown = false;
@@ -763,7 +768,7 @@ public class Visor3DActivity : Activity, Observable
     // Hides the description, curiosity or help panel (force: the help too, without marking it seen)
     private void closeInfo(bool force)
     {
-        if (!Info_GUI.gameObject.activeSelf)
+        if (!Info_GUI.isShown)
             return;
 
         if (force)
