@@ -193,7 +193,7 @@ public class Player
             Vector3 target = body.transform.position;
             foreach (GameObject go in Engine.AllObjects()) if (go.name == "objNull") { target = go.transform.position; break; }
             Vector3 turn = cam.transform.eulerAngles;
-            v.AppendFormat(" camera {0} distance {1:F1} turn ({2:F0}, {3:F0})", camName, Vector3.Distance(cam.transform.position, target), turn.x, turn.y);
+            v.AppendFormat(" camera {0} distance {1:F1} turn ({2:F0}, {3:F0})", camName, Vector3.Distance(cam.transform.position, target), turn.x + 0f, turn.y + 0f);
         }
         List<string> groups = new List<string>(), selected = new List<string>(), transparent = new List<string>();
         foreach (Transform g in body.transform)

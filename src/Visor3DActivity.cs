@@ -550,10 +550,7 @@ public class Visor3DActivity : Activity, Observable
 
         // A touch closes what is open over the view
         if (Info_GUI.isShown)
-        {
             closeInfo(false);
-            return;
-        }
         if (isAddShown)
             Visor_GUI.touchOutGUI();
 

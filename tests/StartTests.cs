@@ -46,4 +46,42 @@ public class StartTests
             Assert.Contains("[MainMenuGUI/LearnButton]", menu);
         }
     }
+
+    [Fact]
+    public void LanguageFollowsChosenLanguageAndMarksMissingKeys()
+    {
+        using (Session s = new Session())
+        {
+            Assert.Equal("Learn", Language.Get("learn", "General"));
+            string missing = Language.Get("no_such_key", "General");
+            Assert.Contains("#!#", missing);
+            Assert.Contains("MISSING", missing);
+            Assert.Contains("#!#", Language.Get("learn", "no_such_sheet"));
+            AppPlayerPrefs.language = "AR";
+            try { Assert.NotEqual("Learn", Language.Get("learn", "General")); }
+            finally { AppPlayerPrefs.language = "EN"; }
+        }
+    }
+
+    [Fact]
+    public void FinishAllSparesTheGivenActivityAndTheExceptionList()
+    {
+        using (Session s = new Session())
+        {
+            Activity[] a = new Activity[3];
+            for (int i = 0; i < 3; i++)
+            {
+                a[i] = new UnityEngine.GameObject("A" + i).AddComponent<Activity>();
+                ActivityManager.getInstance().register(a[i]);
+                Assert.True(a[i].init());
+                Assert.False(a[i].init());
+            }
+            ActivityManager.getInstance().addActivityToExceptionList(a[2]);
+            ActivityManager.getInstance().finishAll(a[0]);
+            Assert.Equal(State.OPENED, a[0].state);
+            Assert.Equal(State.CLOSED, a[1].state);
+            Assert.Equal(State.OPENED, a[2].state);
+            Assert.False(a[1].finish());
+        }
+    }
 }

@@ -61,7 +61,7 @@ namespace UnityEngine
     public struct LayerMask
     {
         public int value;
-        public static int NameToLayer(string name) { return 0; }
+        public static int NameToLayer(string name) { return name == "Default" ? 0 : -1; } // no user layers are defined here
         public static int GetMask(params string[] names) { return -1; }
         public static implicit operator int(LayerMask m) { return m.value; }
     }
