@@ -168,7 +168,11 @@ public class Player
                 if (label != null && label.enabled && label.text.Trim().Length > 0 && label.finalAlpha > 0)
                     s.Append(PathOf(t)).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
                 if (Receiver(go) && Clickable(go))
-                    s.Append('[').Append(PathOf(t)).Append("]\n");
+                {
+                    UISprite sprite = null; // the button's icon, when the code names its sprite
+                    foreach (Transform c in t) if (c.name == "icon" && c.GetComponents<UISprite>().Length > 0) sprite = c.GetComponents<UISprite>()[0];
+                    s.Append('[').Append(PathOf(t)).Append(']').Append(sprite != null && sprite.spriteName != "" ? " icon: " + sprite.spriteName : "").Append('\n');
+                }
             }
         foreach (string clip in AudioSource.Played) s.Append("sound: ").Append(clip).Append('\n');
         AudioSource.Played.Clear();
@@ -214,11 +218,11 @@ public class Player
         if (selected.Count > 0) v.Append("; selected ").Append(string.Join(", ", selected));
         if (transparent.Count > 0) v.Append("; transparent ").Append(string.Join(", ", transparent));
         Transform holder = body.transform.parent;
-        if (holder != null && holder.name.StartsWith("marker"))
+        if (holder != null && holder.name.StartsWith("marker") && cam != null && cam.transform.parent != null && cam.transform.parent.name == "ARCamera")
         {
             Vuforia.TrackableBehaviour t = holder.GetComponents<Vuforia.TrackableBehaviour>().Length > 0 ? holder.GetComponents<Vuforia.TrackableBehaviour>()[0] : null;
-            v.AppendFormat("; AR marker {0} {1}, body {2}, pose {3}", holder.name, t != null ? t.CurrentStatus.ToString() : "-",
-                body.activeInHierarchy ? "shown" : "hidden", body.transform.localEulerAngles);
+            v.AppendFormat("; AR marker {0} {1}, body {2}, pose {3}, at {4}", holder.name, t != null ? t.CurrentStatus.ToString() : "-",
+                body.activeInHierarchy ? "shown" : "hidden", body.transform.localEulerAngles, body.transform.localPosition);
         }
         return v.ToString();
     }

@@ -88,6 +88,10 @@ public static class Scenes
         Node(cam, "SettingsExercisesGUI/PopupTimer"); Node(cam, "SettingsExercisesGUI/PopupNumberQuestions");
         Fade(cam.Find("LoadingGUI").gameObject, 1, 0, 0.5f);
         Fade(cam.Find("SelectedLabelGUI").gameObject, 0, 1, 0.3f);
+        Fade(cam.Find("ProcessManagerGUI/BackgroundFadeOut").gameObject, 1, 0, 1f);
+        // the process maps' points (the steps that share a place share its point)
+        foreach (string map in new[] { "map_0/digestive_map:123456", "map_1/respiratory_map:12345", "map_1/circulation_map:12345", "map_0/excretory_map:134", "map_0/nervous_map:1236" })
+            foreach (char n in map.Split(':')[1]) Node(cam, "ProcessManagerGUI/" + map.Split(':')[0] + "/point" + n, "UISprite", "TweenScale");
         Transform test = Node(cam, "ExerciseFindGUI/testExercise").transform;
         for (int i = 0; i < 4; i++) Node(test, "option" + i, "BoxCollider", "ButtonSendMessage");
         Transform labels = cam.Find("LabelsInfoGUI");
@@ -96,7 +100,9 @@ public static class Scenes
 
         // augmented reality (Main destroys what is not used without a camera)
         GameObject arCamera = Node(null, "ARCamera");
-        Node(arCamera.transform, "Camera", "Camera");
+        arCamera.transform.position = new Vector3(0, 3, 0); // the device held above the marker, looking down
+        arCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
+        Node(arCamera.transform, "Camera", "Camera").tag = "MainCamera";
         GameObject marker2 = Node(null, "marker2", "ImageTargetBehaviour", "MyTrackableEventHandler");
         GameObject udt = Node(null, "UDT");
         Node(udt.transform, "UserDefinedTargetTemplate", "ImageTargetBehaviour", "MyTrackableEventHandler");
@@ -105,7 +111,7 @@ public static class Scenes
 
         // the body and the program
         GameObject main = Node(null, "Main");
-        BuildBody(Node(main.transform, "BodySystem").transform);
+        BuildBody(Node(main.transform, "BodySystem", "dragableBody").transform);
         Add(main, "Visor_Manager");
         Add(main, "Main");
 
@@ -155,6 +161,8 @@ public static class Scenes
             group.gameObject.SetActive(false);
             for (int i = 1; i < c.Length; i++) Part(group, c[i], "Common_Groups");
         }
+        foreach (string skin in new[] { "skin_girl/hair", "skin_girl/body", "skin_boy/hair", "skin_boy/body_boy", "skin_girl_neutral/body_neutral", "skin_boy_neutral/body_boy_neutral" })
+            body.Find(skin).parent.gameObject.SetActive(false);
         foreach (string anim in new[] { "teeth_group_anim", "mouth_group_anim", "circulation_group_anim" }) body.Find(anim).gameObject.SetActive(false);
     }
 

@@ -199,6 +199,9 @@ public class AnatomyBarActivity : Activity
             return;
 
         leaveAugmentedReality();
+        // A process restores its parts of the body before the visor hides the body
+        if (location == LocationBar.PROCESS_VISOR_LOC)
+            ProcessManagerActivity.getInstance().finish();
         ActivityManager.getInstance().finishAll();
         AnatomyMainMenuActivity.getInstance().init();
     }

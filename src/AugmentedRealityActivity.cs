@@ -59,7 +59,7 @@ public class AugmentedRealityActivity : Activity
     /// </summary>
     public static bool IsAR
     {
-        get { return camState == CameraState.stop; }
+        get { return Platform.AR() && camState == CameraState.stop; }
     }
 
     #region Control methods

@@ -394,7 +394,7 @@ public class LearnBarConfiguration : BarConfiguration
 				}
 				Visor3DActivity.getInstance().poseBody("AR");
 				poseUp = false;
-				iconPositionBody.spriteName = "lie_down";
+				iconPositionBody.spriteName = "stand_up";
 				showButton (buttonLearn.POSITION_BODY);
 			}else{
                 showButton(buttonLearn.POSITION_BODY, false);
