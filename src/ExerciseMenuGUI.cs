@@ -28,26 +28,6 @@ public class ExerciseMenuGUI : Gui
 
     #region Control methods
     /// <summary>
-    /// Sends the clicks of a button to an object
-    /// </summary>
-    /// <param name="button">the button</param>
-    /// <param name="target">the object that receives the message</param>
-    /// <param name="method">name of the method to call</param>
-    public void configureButton(GameObject button, GameObject target, string method)
-    {
-        BoxCollider box = button.GetComponent<BoxCollider>();
-        if (box == null)
-            box = button.AddComponent<BoxCollider>();
-        box.enabled = true;
-
-        ButtonSendMessage sender = button.GetComponent<ButtonSendMessage>();
-        if (sender == null)
-            sender = button.AddComponent<ButtonSendMessage>();
-        sender.target = target;
-        sender.message = method;
-    }
-
-    /// <summary>
     /// Colours the menu (now, and each time it is shown)
     /// </summary>
     /// <param name="colorHeaderBar">header bar</param>

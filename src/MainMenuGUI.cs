@@ -96,20 +96,4 @@ public class MainMenuGUI : Gui
         optionsLabel.color = colorText;
     }
     #endregion
-
-    #region Helper methods
-    private void configureButton(GameObject button, GameObject target, string method)
-    {
-        BoxCollider box = button.GetComponent<BoxCollider>();
-        if (box == null)
-            box = button.AddComponent<BoxCollider>();
-        box.enabled = true;
-
-        ButtonSendMessage sender = button.GetComponent<ButtonSendMessage>();
-        if (sender == null)
-            sender = button.AddComponent<ButtonSendMessage>();
-        sender.target = target;
-        sender.message = method;
-    }
-    #endregion
 }
