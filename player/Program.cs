@@ -112,7 +112,7 @@ public class Player
         GameObject body = Body();
         if (name != null && body != null)
             foreach (Transform t in body.GetComponentsInChildren<Transform>())
-                if (t.gameObject.activeInHierarchy && t.GetComponents<MeshCollider>().Length > 0 && (t.name == name || t.name == name + "_left" || t.name == name + "_right"))
+                if (t.gameObject.activeInHierarchy && t.GetComponents<MeshCollider>().Length > 0 && t.GetComponents<MeshCollider>()[0].enabled && (t.name == name || t.name == name + "_left" || t.name == name + "_right"))
                 { part = t.gameObject; break; }
         if (name != null && part == null) Notes.Add("no visible part: " + name);
         Vector2 at = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
@@ -209,7 +209,7 @@ public class Player
                 if (!p.gameObject.activeInHierarchy) continue;
                 Renderer r = p.GetComponents<Renderer>().Length > 0 ? p.GetComponents<Renderer>()[0] : null;
                 if (r == null || r.material == null || !r.enabled) continue;
-                if (r.material.name.StartsWith("selected_material")) selected.Add(p.name + " (" + r.material.name + ")");
+                if (Array.Exists(new[] { "selected_material", "exercise_test_material", "correct_material", "incorrect_material" }, r.material.name.StartsWith)) selected.Add(p.name + " (" + r.material.name + ")");
                 else if (r.material.name.EndsWith("_trans")) transparent.Add(p.name);
             }
         }

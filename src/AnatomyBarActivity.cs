@@ -195,7 +195,7 @@ public class AnatomyBarActivity : Activity
     /// </summary>
     public void goHome()
     {
-        if (location == LocationBar.MAIN_MENU_LOC)
+        if (location == LocationBar.MAIN_MENU_LOC || isLoadingSystem())
             return;
 
         leaveAugmentedReality();
@@ -229,7 +229,7 @@ public class AnatomyBarActivity : Activity
 
             case LocationBar.LEARN_VISOR_LOC:
                 // What is open over the visor closes first
-                if (!Visor3DActivity.getInstance().handleOnBack())
+                if (!isLoadingSystem() && !Visor3DActivity.getInstance().handleOnBack())
                 {
                     leaveAugmentedReality();
                     ActivityManager.getInstance().finishAll();
@@ -295,6 +295,12 @@ public class AnatomyBarActivity : Activity
     #endregion
 
     #region Helper methods
+    // The selector is still loading its system into the visor: home and back wait for it
+    private bool isLoadingSystem()
+    {
+        return location == LocationBar.LEARN_VISOR_LOC && Visor3DActivity.getInstance().state != State.OPENED;
+    }
+
     private void hideConfiguration()
     {
         BarConfiguration barConfiguration;

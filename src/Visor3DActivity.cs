@@ -246,6 +246,8 @@ public class Visor3DActivity : Activity, Observable
 
         if (LabelsInfoActivity.getInstance().state == State.OPENED)
             LabelsInfoActivity.getInstance().finish();
+        else // an exercise hid the left halves of the double parts
+            MainActivity.getInstance().managerMBUs.configureSystemForVisor(SystemSelectorActivity.getInstance().SelectedSystem);
 
         clearSelection();
         hideAddSystem();
@@ -561,6 +563,7 @@ public class Visor3DActivity : Activity, Observable
         {
             selectPart(part);
             notifyObservers(part);
+            hits = new RaycastHit[0]; // handled: a later time-out finds no touch
         }
         else
         {
