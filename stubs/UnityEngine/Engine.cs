@@ -131,7 +131,7 @@ namespace UnityEngine
                 {
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
                     bool objectType = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType);
-                    if (!serialized || !objectType || f.IsNotSerialized || f.GetValue(c) != null) continue;
+                    if (!serialized || !objectType || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(c) != null) continue;
                     Transform found = FindDeep(c.transform, f.Name);
                     bool projectScript = typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(Engine).Assembly;
                     object value;
