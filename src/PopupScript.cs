@@ -59,14 +59,6 @@ public class PopupScript : MonoBehaviour
         if (wasOpen && OnPopupClose != null)
             OnPopupClose();
     }
-
-    /// <summary>
-    /// Whether the popup is open
-    /// </summary>
-    public bool IsOpen
-    {
-        get { return gameObject.activeSelf; }
-    }
     #endregion
 
     #region Helper methods

@@ -150,46 +150,6 @@ public class Visor3DActivity : Activity, Observable
         get { return isAddShown; }
         set { isAddShown = value; }
     }
-
-    /// <summary>
-    /// Current distance from the camera to its target
-    /// </summary>
-    public float distance
-    {
-        get { return currentDistance; }
-    }
-
-    /// <summary>
-    /// Turn of the view up and down, in degrees
-    /// </summary>
-    public float TurnX
-    {
-        get { return turnX; }
-    }
-
-    /// <summary>
-    /// Turn of the view around the body, in degrees
-    /// </summary>
-    public float TurnY
-    {
-        get { return turnY; }
-    }
-
-    /// <summary>
-    /// Pose of the body: "AR" lying on the marker, "noAR" standing
-    /// </summary>
-    public string Pose
-    {
-        get { return pose; }
-    }
-
-    /// <summary>
-    /// Whether the female reproductive system (and skin) shows
-    /// </summary>
-    public bool IsFemale
-    {
-        get { return isFemale; }
-    }
     #endregion
 
     #region Control methods

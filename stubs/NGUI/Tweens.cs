@@ -11,7 +11,6 @@ public class EventDelegate
 
     public EventDelegate(Callback call) { callback = call; }
     public void Execute() { if (callback != null) callback(); }
-    public bool isValid { get { return callback != null; } }
 
     public static void Execute(List<EventDelegate> list)
     {
@@ -39,22 +38,16 @@ public class EventDelegate
 public abstract class UITweener : MonoBehaviour
 {
     public enum Style { Once, Loop, PingPong }
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
     public static UITweener current;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     public Style style = Style.Once;
-    public Method method = Method.Linear;
     public float duration = 1f;
     public float delay;
-    public bool ignoreTimeScale = true;
-    public int tweenGroup;
     float factor;
     float elapsed;
     bool forward = true;
     bool begun;
 
-    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); Sample(factor, false); } }
-    public float amountPerDelta { get { return duration > 0 ? 1f / duration : 1000f; } }
 
     void Update()
     {
@@ -84,9 +77,6 @@ public abstract class UITweener : MonoBehaviour
         begun = false;
         enabled = true;
     }
-    public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
-    public void Toggle() { Play(!forward); }
     public void ResetToBeginning()
     {
         begun = false;
@@ -95,8 +85,6 @@ public abstract class UITweener : MonoBehaviour
     }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 }
 
 public class TweenAlpha : UITweener
@@ -114,10 +102,4 @@ public class TweenScale : UITweener
     public Vector3 to = Vector3.one;
     public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
     protected override void OnUpdate(float f, bool isFinished) { value = from + (to - from) * f; }
-}
-
-public class TweenPosition : UITweener
-{
-    public Vector3 from, to;
-    protected override void OnUpdate(float f, bool isFinished) { transform.localPosition = from + (to - from) * f; }
 }

@@ -11,7 +11,7 @@ public abstract class UIRect : MonoBehaviour
         public float relative, absolute;
         public void Set(float relative, float absolute) { this.relative = relative; this.absolute = absolute; }
     }
-    public AnchorPoint leftAnchor = new AnchorPoint(), rightAnchor = new AnchorPoint(), bottomAnchor = new AnchorPoint(), topAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint();
     public Transform anchorTarget;
     /// <summary>Anchors the rect to a target with those margins (kept; nothing is laid out here).</summary>
     public void SetAnchor(GameObject go, int left, int bottom, int right, int top) { anchorTarget = go != null ? go.transform : null; }
@@ -35,31 +35,19 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
     public Color color = Color.white;
-    public Pivot pivot = Pivot.Center;
     public int depth;
     public int width = 100;
     public int height = 100;
     public override float alpha { get { return color.a; } set { color.a = value; } }
     public Vector2 localSize { get { return new Vector2(width, height); } }
-    public void MarkAsChanged() { }
-    public virtual void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
 {
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-    public enum Effect { None, Shadow, Outline }
     string label = "";
     public string text { get { return label; } set { label = value ?? ""; } }
     public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
-    public Overflow overflowMethod = Overflow.ShrinkContent;
-    public Effect effectStyle;
-    public Color effectColor = Color.black;
-    public int fontSize = 16;
-    public bool supportEncoding = true;
-    public int maxLineCount;
 }
 
 public class UISprite : UIWidget
@@ -67,14 +55,11 @@ public class UISprite : UIWidget
     public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
     public string spriteName = "";
     public Type type = Type.Simple;
-    public float fillAmount = 1f;
-    public bool invert;
 }
 
 public class UITexture : UIWidget
 {
     public Texture mainTexture;
-    public Rect uvRect = new Rect(0, 0, 1, 1);
 }
 
 public class UIPanel : UIRect
@@ -85,12 +70,7 @@ public class UIPanel : UIRect
 
 public class UIRoot : MonoBehaviour
 {
-    public enum Scaling { PixelPerfect, FixedSize, FixedSizeOnMobiles }
-    public Scaling scalingStyle = Scaling.FixedSize;
     public int manualHeight = 720;
-    public int minimumHeight = 320;
-    public int maximumHeight = 1536;
-    public int activeHeight { get { return manualHeight; } }
     public float pixelSizeAdjustment { get { return GetPixelSizeAdjustment(Screen.height); } }
     public float GetPixelSizeAdjustment(int height) { return (float)manualHeight / height; }
 }
@@ -138,8 +118,6 @@ public class UIButtonMessage : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-    public static GameObject hoveredObject;
-    public static Camera currentCamera { get { return Camera.main; } }
 }
 
 public static class NGUIText
@@ -173,5 +151,4 @@ public static class NGUITools
         return go;
     }
     public static void SetActive(GameObject go, bool state) { go.SetActive(state); }
-    public static T AddMissingComponent<T>(this GameObject go) where T : Component { return go.GetComponent<T>(); }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Application, scene loading, the device (Screen, SystemInfo,
+// Stand-in for the Unity engine (UnityEngine): Application, scene loading, the device (Screen,
 // WebCamTexture) and PlayerPrefs. The device and the prefs file are the player's settings.
 using System;
 using System.Collections.Generic;
@@ -13,16 +13,11 @@ namespace UnityEngine
     {
         /// <summary>The device that the engine reports (the player's --platform).</summary>
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static string loadedLevelName { get; internal set; }
-        public static string persistentDataPath { get { return Path.GetTempPath(); } }
-        public static int targetFrameRate = 30;
 
         public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation(name); }
         public static void LoadLevel(string name) { loadedLevelName = name; Engine.LoadScene(name); }
-        public static void Quit() { }
-        public static void OpenURL(string url) { }
     }
 
     /// <summary>A scene load that runs over some frames, then replaces the scene.</summary>
@@ -57,26 +52,12 @@ namespace UnityEngine
         public static int width = 1280;
         public static int height = 720;
         public static float dpi = 160;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
     }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
-    public static class SystemInfo
-    {
-        public static string deviceModel = "PC";
-        public static string operatingSystem { get { return Application.platform.ToString(); } }
-        public static string deviceUniqueIdentifier { get { return "0"; } }
-    }
 
     public struct WebCamDevice
     {
         public string name { get; internal set; }
-        public bool isFrontFacing { get; internal set; }
     }
 
     public class WebCamTexture : Texture
@@ -111,17 +92,10 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
         public static int GetInt(string key, int def = 0)
         {
             string v; int i;
             return values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : def;
-        }
-        public static float GetFloat(string key, float def = 0)
-        {
-            string v; float f;
-            return values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : def;
         }
         public static string GetString(string key, string def = "")
         {

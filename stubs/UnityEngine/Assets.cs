@@ -64,10 +64,8 @@ namespace UnityEngine
         }
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
         public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-        public static void UnloadUnusedAssets() { }
     }
 
-    public class AudioListener : Behaviour { public static float volume = 1; }
 
     /// <summary>Plays nothing: each clip that it plays is recorded for the player's screen.</summary>
     public class AudioSource : Behaviour
@@ -84,7 +82,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c) { if (c != null) Played.Add(c.name); }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     /// <summary>Runs the placeholder controller: while it runs (speed above 0), each clip that starts ends at
@@ -106,17 +103,11 @@ namespace UnityEngine
             get { return animSpeed; }
             set { animSpeed = value; if (value > 0) Flush(); }
         }
-        public bool applyRootMotion;
 
         public void SetInteger(string name, int value) { SetParameter(name, value); }
-        public void SetBool(string name, bool value) { SetParameter(name, value); }
         public void SetFloat(string name, float value) { SetParameter(name, value); }
-        public void SetTrigger(string name) { parameters[name] = true; StartClip(); }
-        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
         public void Play(string state) { StartClip(); }
         public void Play(string state, int layer) { StartClip(); }
-        public void Rebind() { }
 
         void SetParameter(string name, object value)
         {
@@ -140,14 +131,11 @@ namespace UnityEngine
         }
     }
 
-    public class AnimationState { public float speed = 1, time; public string name; }
-
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         public AnimationClip clip;
         public bool isPlaying { get; private set; }
-        public bool playAutomatically = true;
         public AnimationClip GetClip(string name)
         {
             AnimationClip c;
@@ -158,7 +146,5 @@ namespace UnityEngine
         public bool Play(string name) { clip = GetClip(name); return Play(); }
         public void Stop() { isPlaying = false; }
         public void Stop(string name) { isPlaying = false; }
-        public bool IsPlaying(string name) { return isPlaying && clip != null && clip.name == name; }
-        public AnimationState this[string name] { get { return new AnimationState { name = name }; } }
     }
 }

@@ -291,7 +291,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -310,10 +309,7 @@ namespace UnityEngine
     {
         public static float time { get { return Engine.time; } }
         public static float deltaTime { get { return Engine.FrameTime; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float realtimeSinceStartup { get { return Engine.time; } }
         public static int frameCount { get { return Engine.frameCount; } }
-        public static float timeScale = 1;
     }
 
     public static class Debug
@@ -321,8 +317,5 @@ namespace UnityEngine
         public static void Log(object message) { Engine.Logs.Add(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void LogException(Exception e) { Engine.Fail(e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 b) { }
     }
 }

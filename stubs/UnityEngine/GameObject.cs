@@ -161,7 +161,6 @@ namespace UnityEngine
             foreach (GameObject go in Engine.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         internal override void DestroyNow()
         {

@@ -8,7 +8,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public Vector2 deltaPosition { get; internal set; }
         public float deltaTime { get; internal set; }
@@ -27,17 +26,9 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get { return Application.isMobilePlatform; } set { } }
         public static Vector3 mousePosition { get { return mouse; } }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
         public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
         public static bool GetMouseButton(int button) { return buttonHeld[button]; }
-        public static float GetAxis(string axis)
-        {
-            if (axis == "Mouse X") return mouseDelta.x / 20f;
-            if (axis == "Mouse Y") return mouseDelta.y / 20f;
-            return 0;
-        }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int i) { return touchList[i]; }

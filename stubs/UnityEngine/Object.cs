@@ -22,7 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object && this == (Object)o; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public int GetInstanceID() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         internal virtual void DestroyNow() { destroyed = true; }
@@ -34,7 +33,6 @@ namespace UnityEngine
             if (t <= 0) obj.DestroyNow();
             else Engine.After(t, () => { if (obj) obj.DestroyNow(); });
         }
-        public static void DestroyImmediate(Object obj) { Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -78,16 +76,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string s) { } }
 }

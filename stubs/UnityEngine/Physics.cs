@@ -7,8 +7,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
     public class BoxCollider : Collider
     {
@@ -16,14 +14,11 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
     }
     public class MeshCollider : Collider { }
-    public class SphereCollider : Collider { public float radius = 0.5f; }
-    public class Rigidbody : Component { public bool isKinematic; }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return null; } }
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
@@ -62,7 +57,6 @@ namespace UnityEngine
     {
         public int value;
         public static int NameToLayer(string name) { return name == "Default" ? 0 : -1; } // no user layers are defined here
-        public static int GetMask(params string[] names) { return -1; }
         public static implicit operator int(LayerMask m) { return m.value; }
     }
 }

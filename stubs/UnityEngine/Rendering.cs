@@ -18,7 +18,6 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
-    public class RenderTexture : Texture { }
 
     public class Material : Object
     {
@@ -31,9 +30,6 @@ namespace UnityEngine
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
         public void SetTexture(string property, Texture t) { textures[property] = t; }
-        public bool HasProperty(string property) { return true; }
-        public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
-        public Color GetColor(string property) { return color; }
         public void SetFloat(string property, float f) { }
     }
 
@@ -41,47 +37,30 @@ namespace UnityEngine
     {
         Material[] mats = new Material[1];
         public bool enabled = true;
-        public bool castShadows, receiveShadows;
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public class LineRenderer : Renderer
     {
         readonly List<Vector3> points = new List<Vector3>();
-        public bool useWorldSpace = true;
         public void SetVertexCount(int count) { while (points.Count < count) points.Add(Vector3.zero); while (points.Count > count) points.RemoveAt(points.Count - 1); }
         public void SetPosition(int index, Vector3 p) { if (index >= points.Count) SetVertexCount(index + 1); points[index] = p; }
-        public void SetWidth(float start, float end) { }
         public void SetColors(Color start, Color end) { }
         /// <summary>The points of the line (for the player's screen).</summary>
         public Vector3[] Points { get { return points.ToArray(); } }
     }
 
-    public class MeshFilter : Component { }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
         public bool orthographic;
         public float orthographicSize = 1;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000;
         public float depth;
-        public int cullingMask = -1;
         public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>The first enabled camera tagged MainCamera in the scene.</summary>
         public static Camera main
@@ -133,6 +112,5 @@ namespace UnityEngine
             Vector3 far = ScreenToWorldPoint(new Vector3(s.x, s.y, 1));
             return new Ray(transform.position, far - transform.position);
         }
-        public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
     }
 }

@@ -45,9 +45,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
-        public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
-        public void DetachChildren() { foreach (Transform t in children.ToArray()) t.parent = null; }
 
         /// <summary>The child of that path below this one; where the scene would have held it, a blank one.</summary>
         public Transform Find(string path)
@@ -108,12 +105,6 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle, Space space)
         {
             Quaternion q = Quaternion.AngleAxis(angle, space == Space.Self ? rotation * axis : axis);
-            rotation = q * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
             rotation = q * rotation;
         }
         public void LookAt(Transform target) { LookAt(target.position); }

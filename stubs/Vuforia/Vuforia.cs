@@ -17,10 +17,8 @@ namespace Vuforia
         Status status = Status.NOT_FOUND;
 
         public Status CurrentStatus { get { return status; } }
-        public string TrackableName { get { return name; } }
 
         public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { if (!handlers.Contains(handler)) handlers.Add(handler); }
-        public bool UnregisterTrackableEventHandler(ITrackableEventHandler handler) { return handlers.Remove(handler); }
 
         /// <summary>The device camera finds (TRACKED) or loses (NOT_FOUND) the target (stand-in only).</summary>
         public void SetStatus(Status newStatus)
@@ -33,8 +31,6 @@ namespace Vuforia
     }
 
     public class ImageTargetBehaviour : TrackableBehaviour { }
-    public class DataSetTrackableBehaviour : TrackableBehaviour { }
 
     public class VuforiaBehaviour : MonoBehaviour { }
-    public class QCARBehaviour : VuforiaBehaviour { }
 }
