@@ -166,7 +166,12 @@ public class Player
                 GameObject go = t.gameObject;
                 UILabel label = go.GetComponents<UILabel>().Length > 0 ? go.GetComponents<UILabel>()[0] : null;
                 if (label != null && label.enabled && label.text.Trim().Length > 0 && label.finalAlpha > 0)
-                    s.Append(PathOf(t)).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
+                {
+                    s.Append(PathOf(t)).Append(": ").Append(label.text.Replace("\n", " / "));
+                    Color32 c = label.color;
+                    if (c.r != 255 || c.g != 255 || c.b != 255) s.AppendFormat(" (colour {0:x2}{1:x2}{2:x2})", c.r, c.g, c.b);
+                    s.Append('\n');
+                }
                 if (Receiver(go) && Clickable(go))
                 {
                     UISprite sprite = null; // the button's icon, when the code names its sprite

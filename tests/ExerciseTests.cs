@@ -8,7 +8,7 @@ public class ExerciseTests
 {
     const AnatomySharedData.TYPE_SYSTEM RESPIRATORY = AnatomySharedData.TYPE_SYSTEM.RESPIRATORY_SYSTEM;
 
-    static string Line(string screen, string path) { Match m = Regex.Match(screen, Regex.Escape(path) + ": (.*)"); return m.Success ? m.Groups[1].Value : null; }
+    static string Line(string screen, string path) { Match m = Regex.Match(screen, Regex.Escape(path) + ": (.*?)( \\(colour \\w+\\))?$", RegexOptions.Multiline); return m.Success ? m.Groups[1].Value : null; }
 
     // The part that a Find title names ("FIND THE LUNGS" -> lungs)
     static string Named(string screen)

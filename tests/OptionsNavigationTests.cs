@@ -18,7 +18,7 @@ public class OptionsNavigationTests
         string[] labels = screen.Split('\n').Where(l => guis.Any(g => l.StartsWith(g + "/")) && l.Contains(": ")).ToArray();
         Assert.NotEmpty(labels);
         foreach (string l in labels)
-            Assert.DoesNotMatch("[A-Za-z]", Regex.Replace(l.Substring(l.IndexOf(": ") + 2), @"\[[0-9a-f]{6}\]|\[-\]", ""));
+            Assert.DoesNotMatch("[A-Za-z]", Regex.Replace(l.Substring(l.IndexOf(": ") + 2), @"\[[0-9a-f]{6}\]|\[-\]| \(colour \w+\)$", ""));
     }
 
     static string Exercise(Session s, string type)
