@@ -1,21 +1,12 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Manager activity <c>AnatomyBarActivity</c> of the bottom bar</summary>
-/// <remarks>The bar ("BarGUI") holds the home button ("btnHome"), the back button ("btnBack") and
-/// the configuration of the current screen (<see cref="BarConfiguration"/>; 1 is
-/// <see cref="LearnBarConfiguration"/>, 0 none). Each screen tells the bar where the user is
-/// (<see cref="Location"/>): home goes to the main menu; back, and the device's back key (through
-/// <see cref="MainActivity.onBackPress"/>), go one screen up from there. It lives all the time (it
-/// is in the exception list of the <see cref="ActivityManager"/>).</remarks>
+/// <remarks>Home goes to the main menu; back, and the device's back key, go one screen up from <see cref="Location"/></remarks>
 public class AnatomyBarActivity : Activity
 {
     #region Variables
     protected static Activity _instance;
 
-    /// <summary>
-    /// The screens of the application, as the bar knows them
-    /// </summary>
     public enum LocationBar
     {
         MAIN_MENU_LOC,
@@ -28,22 +19,12 @@ public class AnatomyBarActivity : Activity
         CONFIGURATION_LOC
     }
 
-    private LocationBar location = LocationBar.MAIN_MENU_LOC;
-
     // GUI
-    private GameObject barGUI;
     private GameObject homeButton;
     private GameObject backButton;
-
-    // Configurations of the bar by their number
-    private Dictionary<int, BarConfiguration> configurations = new Dictionary<int, BarConfiguration>();
     private LearnBarConfiguration learnConfiguration;
-    private int currentConfiguration = BarConfiguration.NONE;
     #endregion
 
-    /// <summary>
-    /// Gets the AnatomyBarActivity singleton instance
-    /// </summary>
     public static AnatomyBarActivity instance
     {
         get
@@ -53,65 +34,30 @@ public class AnatomyBarActivity : Activity
     }
 
     #region Properties
-    /// <summary>
-    /// The screen where the user is
-    /// </summary>
-    public LocationBar Location
-    {
-        get { return location; }
-        set { location = value; }
-    }
+    /// <summary>The screen where the user is</summary>
+    public LocationBar Location { get; set; }
 
-    /// <summary>
-    /// Number of the configuration shown (0: none)
-    /// </summary>
-    public int CurrentConfiguration
-    {
-        get { return currentConfiguration; }
-    }
+    /// <summary>Number of the configuration shown (0: none, 1: Learn)</summary>
+    public int CurrentConfiguration { get; private set; }
     #endregion
 
     #region Control methods
-    /// <summary>
-    /// Method to initialize activity: the bar of the main menu, and the device's back key
-    /// </summary>
-    /// <returns>boolean</returns>
     public override bool init()
     {
         if (_state == State.OPENED || _state == State.OPENING)
             return false; // Do nothing
 
         ActivityManager.getInstance().addActivityToExceptionList(this);
-        MainActivity.getInstance().onBackPress += handleBack;
+        MainActivity.getInstance().onBackPress += goBack;
 
-        barGUI.SetActive(true);
-        location = LocationBar.MAIN_MENU_LOC;
+        Location = LocationBar.MAIN_MENU_LOC;
         MoveLeft();
 
         setState = State.OPENED;
         return true;
     }
 
-    /// <summary>
-    /// Method to finish activity
-    /// </summary>
-    /// <returns>boolean</returns>
-    public override bool finish()
-    {
-        if (_state == State.CLOSED || _state == State.CLOSING)
-            return false; // Do nothing
-
-        MainActivity.getInstance().onBackPress -= handleBack;
-        hideConfiguration();
-        barGUI.SetActive(false);
-
-        setState = State.CLOSED;
-        return true;
-    }
-
-    /// <summary>
-    /// The bar of the main menu: neither home nor back, no configuration
-    /// </summary>
+    /// <summary>The bar of the main menu: neither home nor back, no configuration</summary>
     public void MoveLeft()
     {
         hideConfiguration();
@@ -119,18 +65,12 @@ public class AnatomyBarActivity : Activity
         backButton.SetActive(false);
     }
 
-    /// <summary>
-    /// The bar of the screens below the main menu: the home button shows
-    /// </summary>
     public void MoveRight()
     {
         homeButton.SetActive(true);
     }
 
-    /// <summary>
-    /// The bar with home (and back) and no configuration
-    /// </summary>
-    /// <param name="showBack">whether the back button shows</param>
+    /// <summary>Home (and back), no configuration</summary>
     public void LoadHome(bool showBack = false)
     {
         hideConfiguration();
@@ -138,48 +78,31 @@ public class AnatomyBarActivity : Activity
         backButton.SetActive(showBack);
     }
 
-    /// <summary>
-    /// The bar with back (and home) and a configuration
-    /// </summary>
-    /// <param name="showBack">whether the back button shows</param>
-    /// <param name="configuration">number of the configuration (0: none, 1: Learn)</param>
-    /// <param name="hideHome">whether the home button is hidden</param>
+    /// <summary>Back (and home) and a configuration (0: none, 1: Learn)</summary>
     public void LoadConfiguration(bool showBack, int configuration = BarConfiguration.NONE, bool hideHome = false)
     {
         homeButton.SetActive(!hideHome);
         backButton.SetActive(showBack);
 
-        if (configuration != currentConfiguration)
+        if (configuration != CurrentConfiguration)
             hideConfiguration();
-
-        BarConfiguration barConfiguration;
-        if (configurations.TryGetValue(configuration, out barConfiguration))
+        if (configuration == BarConfiguration.LEARN)
         {
-            currentConfiguration = configuration;
-            barConfiguration.show();
-        }
-        else
-        {
-            currentConfiguration = BarConfiguration.NONE;
+            CurrentConfiguration = configuration;
+            learnConfiguration.show();
         }
     }
 
-    /// <summary>
-    /// Enables the process button of the Learn configuration for the systems that have a process
-    /// </summary>
+    /// <summary>Enables the process button of the Learn configuration for the systems that have a process</summary>
     public void handleProccessButton()
     {
-        if (currentConfiguration == BarConfiguration.LEARN && learnConfiguration.isShown)
+        if (CurrentConfiguration == BarConfiguration.LEARN)
             learnConfiguration.handleProccessButton();
     }
 
-    /// <summary>
-    /// Deselects a button of the Learn configuration
-    /// </summary>
-    /// <param name="button">the button</param>
     public void deselectButton(LearnBarConfiguration.buttonLearn button)
     {
-        if (currentConfiguration != BarConfiguration.LEARN || !learnConfiguration.isShown)
+        if (CurrentConfiguration != BarConfiguration.LEARN)
             return;
 
         if (button == LearnBarConfiguration.buttonLearn.ADD_SYSTEM)
@@ -190,25 +113,19 @@ public class AnatomyBarActivity : Activity
     #endregion
 
     #region Navigation methods
-    /// <summary>
-    /// Goes to the main menu from any screen
-    /// </summary>
     public void goHome()
     {
-        if (location == LocationBar.MAIN_MENU_LOC || isLoadingSystem())
+        if (Location == LocationBar.MAIN_MENU_LOC || isLoadingSystem())
             return;
 
         leaveAugmentedReality();
         // A process restores its parts of the body before the visor hides the body
-        if (location == LocationBar.PROCESS_VISOR_LOC)
+        if (Location == LocationBar.PROCESS_VISOR_LOC)
             ProcessManagerActivity.getInstance().finish();
         ActivityManager.getInstance().finishAll();
         AnatomyMainMenuActivity.getInstance().init();
     }
 
-    /// <summary>
-    /// Goes one screen up from the current <see cref="Location"/>
-    /// </summary>
     public void goBack()
     {
         // A popup closes first
@@ -218,7 +135,7 @@ public class AnatomyBarActivity : Activity
             return;
         }
 
-        switch (location)
+        switch (Location)
         {
             case LocationBar.MAIN_MENU_LOC:
                 break;
@@ -270,7 +187,7 @@ public class AnatomyBarActivity : Activity
 
         AnatomySharedData.TYPE_SYSTEM system = SystemSelectorActivity.getInstance().SelectedSystem;
         LoadConfiguration(true, BarConfiguration.LEARN, false);
-        location = LocationBar.LEARN_VISOR_LOC;
+        Location = LocationBar.LEARN_VISOR_LOC;
 
         MainActivity.getInstance().managerVisor.loadMainSystem(system, true);
         MainActivity.getInstance().managerVisor.manageCommon_groups();
@@ -298,24 +215,23 @@ public class AnatomyBarActivity : Activity
     // The selector is still loading its system into the visor: home and back wait for it
     private bool isLoadingSystem()
     {
-        return location == LocationBar.LEARN_VISOR_LOC && Visor3DActivity.getInstance().state != State.OPENED;
+        return Location == LocationBar.LEARN_VISOR_LOC && Visor3DActivity.getInstance().state != State.OPENED;
     }
 
     private void hideConfiguration()
     {
-        BarConfiguration barConfiguration;
-        if (configurations.TryGetValue(currentConfiguration, out barConfiguration))
-            barConfiguration.hide();
-        currentConfiguration = BarConfiguration.NONE;
+        if (CurrentConfiguration == BarConfiguration.LEARN)
+            learnConfiguration.hide();
+        CurrentConfiguration = BarConfiguration.NONE;
     }
     #endregion
 
     #region Unity methods
     void Awake()
     {
-        barGUI = GameObject.Find("BarGUI");
-        homeButton = barGUI.transform.FindChildByName("btnHome").gameObject;
-        backButton = barGUI.transform.FindChildByName("btnBack").gameObject;
+        Transform barGUI = GameObject.Find("BarGUI").transform;
+        homeButton = barGUI.FindChildByName("btnHome").gameObject;
+        backButton = barGUI.FindChildByName("btnBack").gameObject;
 
         ButtonSendMessage home = homeButton.GetComponent<ButtonSendMessage>();
         home.target = gameObject;
@@ -325,8 +241,7 @@ public class AnatomyBarActivity : Activity
         back.target = gameObject;
         back.message = "backButtonMethod";
 
-        learnConfiguration = barGUI.transform.FindChildByName("LearnBarConfiguration").GetComponent<LearnBarConfiguration>();
-        configurations[BarConfiguration.LEARN] = learnConfiguration;
+        learnConfiguration = barGUI.FindChildByName("LearnBarConfiguration").GetComponent<LearnBarConfiguration>();
         learnConfiguration.gameObject.SetActive(false);
     }
     #endregion
@@ -341,12 +256,6 @@ public class AnatomyBarActivity : Activity
     private void backButtonMethod()
     {
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
-        goBack();
-    }
-
-    // The device's back key
-    private void handleBack()
-    {
         goBack();
     }
     #endregion

@@ -1,10 +1,8 @@
 using UnityEngine;
+using Vuforia;
 
-/// <summary>Manager activity <c>ClickPlayActivity</c> of the user-defined marker ("click and play")</summary>
-/// <remarks>In augmented reality the body stands on the printed marker (marker2); with this activity
-/// the user can also point the camera at any flat, textured surface and press the button of
-/// "ClickPlayGUI" to make it a marker (marker1, see <see cref="MyUserDefinedTargetEventHandler"/>);
-/// from then on the body stands there (<see cref="isMarkerDefined"/>).</remarks>
+/// <summary>Manager activity <c>ClickPlayActivity</c> of the marker that the user defines ("click and play")</summary>
+/// <remarks>The button of "ClickPlayGUI" makes the camera frame the user's marker (marker1)</remarks>
 public class ClickPlayActivity : Activity, Observer
 {
     #region Variables
@@ -20,14 +18,12 @@ public class ClickPlayActivity : Activity, Observer
 
     // Vuforia's user-defined target builder
     private MyUserDefinedTargetEventHandler userTargetHandler;
+    private UserDefinedTargetBuildingBehaviour targetBuilder;
 
     //ActivityInterface
     private object _observable;
     #endregion
 
-    /// <summary>
-    /// Gets the ClickPlayActivity singleton instance
-    /// </summary>
     public static ClickPlayActivity instance
     {
         get
@@ -36,26 +32,13 @@ public class ClickPlayActivity : Activity, Observer
         }
     }
 
-    /// <summary>
-    /// Whether the user defined a marker (marker1)
-    /// </summary>
+    /// <summary>Whether the user defined a marker (marker1)</summary>
     public bool isMarkerDefined
     {
-        get
-        {
-            if (!Platform.AR())
-                return false;
-
-            findUserTargetHandler();
-            return userTargetHandler.IsTargetBuilt;
-        }
+        get { return userTargetHandler.IsTargetBuilt; }
     }
 
     #region Control methods
-    /// <summary>
-    /// Method to initialize activity: shows the button that defines the marker and starts scanning
-    /// </summary>
-    /// <returns>boolean</returns>
     public override bool init()
     {
         if (_state == State.OPENED || _state == State.OPENING)
@@ -64,9 +47,8 @@ public class ClickPlayActivity : Activity, Observer
         if (!Platform.AR())
             return false;
 
-        findUserTargetHandler();
         userTargetHandler.attach(this);
-        userTargetHandler.StartScanning();
+        targetBuilder.StartScanning();
 
         clickPlayGUI.SetActive(true);
         refreshTexts();
@@ -75,17 +57,12 @@ public class ClickPlayActivity : Activity, Observer
         return true;
     }
 
-    /// <summary>
-    /// Method to finish activity: hides the button and stops scanning (the marker stays defined)
-    /// </summary>
-    /// <returns>boolean</returns>
     public override bool finish()
     {
         if (_state == State.CLOSED || _state == State.CLOSING)
             return false; // Do nothing
 
-        if (userTargetHandler != null)
-            userTargetHandler.StopScanning();
+        targetBuilder.StopScanning();
 
         clickPlayGUI.SetActive(false);
 
@@ -100,15 +77,9 @@ public class ClickPlayActivity : Activity, Observer
         _observable = observable;
     }
 
-    /// <summary>
-    /// The user's marker was built: the body goes onto it
-    /// </summary>
-    /// <param name="obj">the marker</param>
+    // The user's marker was built: the body goes onto it
     public void update(object obj = null)
     {
-        if (_state == State.CLOSED || _state == State.CLOSING)
-            return;
-
         if (AugmentedRealityActivity.IsAR)
             Visor3DActivity.getInstance().attachToMarker1();
 
@@ -128,17 +99,15 @@ public class ClickPlayActivity : Activity, Observer
         button.target = gameObject;
         button.message = "buildTargetMethod";
 
+        GameObject builder = GameObject.Find("UserDefinedTargetBuilder");
+        userTargetHandler = builder.GetComponent<MyUserDefinedTargetEventHandler>();
+        targetBuilder = builder.GetComponent<UserDefinedTargetBuildingBehaviour>();
+
         clickPlayGUI.SetActive(false);
     }
     #endregion
 
     #region Helper methods
-    private void findUserTargetHandler()
-    {
-        if (userTargetHandler == null)
-            userTargetHandler = GameObject.Find("UserDefinedTargetBuilder").GetComponent<MyUserDefinedTargetEventHandler>();
-    }
-
     private void refreshTexts()
     {
         if (isMarkerDefined)
@@ -153,12 +122,8 @@ public class ClickPlayActivity : Activity, Observer
     // Button of ClickPlayGUI: the current camera frame becomes the user's marker
     private void buildTargetMethod()
     {
-        if (_state != State.OPENED)
-            return;
-
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
-        findUserTargetHandler();
-        userTargetHandler.BuildNewTarget();
+        targetBuilder.BuildNewTarget(MyUserDefinedTargetEventHandler.TARGET_NAME, 1f);
     }
     #endregion
 }

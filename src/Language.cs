@@ -2,17 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Class <c>Language</c> that gives the texts of the application in the chosen language</summary>
-/// <remarks>The texts live in <c>Resources/Languages/&lt;CODE&gt;.txt</c>, one a line:
-/// <c>sheet&lt;TAB&gt;key&lt;TAB&gt;text</c> (lines that are empty or start with '#' are ignored,
-/// "\n" in a text is a new line). The index of languages is <c>Resources/Languages/Languages.txt</c>:
-/// <c>CODE&lt;TAB&gt;Name</c>. The texts of each language are read once and kept.</remarks>
+/// <remarks>Resources/Languages/CODE.txt: sheet TAB key TAB text, one a line; Languages.txt: CODE TAB Name</remarks>
 public class Language
 {
     #region Variables
-    /// <summary>
-    /// Folder of the language data inside Resources
-    /// </summary>
-    public const string FOLDER = "Languages/";
+    private const string FOLDER = "Languages/";
 
     // texts of each language read so far: code -> (sheet + TAB + key -> text)
     private static Dictionary<string, Dictionary<string, string>> cache = new Dictionary<string, Dictionary<string, string>>();
@@ -39,7 +33,7 @@ public class Language
         }
 
         string text;
-        if (key != null && sheet != null && current.TryGetValue(sheet + "\t" + key, out text))
+        if (current.TryGetValue(sheet + "\t" + key, out text))
             return text;
         return "#!#MISSING " + sheet + "/" + key + "#!#";
     }
@@ -52,11 +46,6 @@ public class Language
     {
         List<KeyValuePair<string, string>> languages = new List<KeyValuePair<string, string>>();
         TextAsset asset = Resources.Load(FOLDER + "Languages") as TextAsset;
-        if (asset == null)
-        {
-            languages.Add(new KeyValuePair<string, string>(AppPlayerPrefs.DEFAULT_LANGUAGE, AppPlayerPrefs.DEFAULT_LANGUAGE));
-            return languages;
-        }
         foreach (string raw in splitLines(asset.text))
         {
             string line = raw.Trim();
@@ -81,22 +70,12 @@ public class Language
 
         texts = new Dictionary<string, string>();
         TextAsset asset = Resources.Load(FOLDER + code) as TextAsset;
-        if (asset != null)
+        foreach (string line in splitLines(asset.text))
         {
-            foreach (string raw in splitLines(asset.text))
-            {
-                string line = raw.TrimEnd('\r');
-                if (line.Trim().Length == 0 || line.StartsWith("#"))
-                    continue;
-                string[] parts = line.Split(new char[] { '\t' }, 3);
-                if (parts.Length < 3)
-                    continue;
-                texts[parts[0].Trim() + "\t" + parts[1].Trim()] = parts[2].Replace("\\n", "\n");
-            }
-        }
-        else
-        {
-            Debug.LogError("Language data not found: " + FOLDER + code);
+            string[] parts = line.Split(new char[] { '\t' }, 3);
+            if (parts.Length < 3 || line.StartsWith("#"))
+                continue;
+            texts[parts[0].Trim() + "\t" + parts[1].Trim()] = parts[2].Replace("\\n", "\n");
         }
         cache[code] = texts;
         return texts;

@@ -3,32 +3,17 @@ using UnityEngine;
 using Vuforia;
 
 /// <summary>Component <c>MyTrackableEventHandler</c> of a marker (marker1, marker2)</summary>
-/// <remarks>Vuforia tells it when the device camera finds or loses its marker
-/// (<see cref="OnTrackableStateChanged"/>). In the augmented reality mode what stands on the marker
-/// (the body) shows only while the marker is tracked; in the visor mode it always shows.
-/// <see cref="warper_visible"/> says whether it shows.</remarks>
+/// <remarks>In augmented reality what stands on the marker shows only while the marker is tracked</remarks>
 public class MyTrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 {
     #region Variables
-    /// <summary>
-    /// Whether the children of the marker (the wrapper of the body) show
-    /// </summary>
     public bool warper_visible = true;
 
-    private TrackableBehaviour mTrackableBehaviour;
-    private bool isTracked;
-
-    // What hideChild hid, so that showChild shows that and no more
+    // what hideChild hid
     private List<GameObject> hiddenChildren = new List<GameObject>();
     #endregion
 
-    /// <summary>
-    /// Whether the device camera tracks the marker
-    /// </summary>
-    public bool IsTracked
-    {
-        get { return isTracked; }
-    }
+    public bool IsTracked { get; private set; }
 
     #region Unity methods
     void Start()
@@ -38,47 +23,28 @@ public class MyTrackableEventHandler : MonoBehaviour, ITrackableEventHandler
     #endregion
 
     #region Control methods
-    /// <summary>
-    /// Registers the handler with the marker's trackable
-    /// </summary>
     public void register()
     {
-        if (mTrackableBehaviour != null)
-            return;
-
-        mTrackableBehaviour = GetComponent<ImageTargetBehaviour>();
-        if (mTrackableBehaviour != null)
-            mTrackableBehaviour.RegisterTrackableEventHandler(this);
+        GetComponent<ImageTargetBehaviour>().RegisterTrackableEventHandler(this);
     }
 
-    /// <summary>
-    /// Called by Vuforia when the tracking state of the marker changes
-    /// </summary>
-    /// <param name="previousStatus">the state before</param>
-    /// <param name="newStatus">the new state</param>
     public void OnTrackableStateChanged(TrackableBehaviour.Status previousStatus, TrackableBehaviour.Status newStatus)
     {
-        isTracked = newStatus == TrackableBehaviour.Status.DETECTED ||
+        IsTracked = newStatus == TrackableBehaviour.Status.DETECTED ||
                     newStatus == TrackableBehaviour.Status.TRACKED ||
                     newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED;
 
         refreshChild();
     }
 
-    /// <summary>
-    /// Shows or hides the children as the mode and the tracking say
-    /// </summary>
     public void refreshChild()
     {
-        if (!AugmentedRealityActivity.IsAR || isTracked)
+        if (!AugmentedRealityActivity.IsAR || IsTracked)
             showChild();
         else
             hideChild();
     }
 
-    /// <summary>
-    /// Shows the children of the marker
-    /// </summary>
     public void showChild()
     {
         foreach (GameObject child in hiddenChildren)
@@ -91,9 +57,6 @@ public class MyTrackableEventHandler : MonoBehaviour, ITrackableEventHandler
         warper_visible = true;
     }
 
-    /// <summary>
-    /// Hides the children of the marker (they can not be seen nor touched)
-    /// </summary>
     public void hideChild()
     {
         foreach (Transform child in transform)

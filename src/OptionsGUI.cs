@@ -1,22 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Interface <c>OptionsGUI</c> of the options: the choice of the language</summary>
-/// <remarks>Lives on "UI Root/Camera/OptionsGUI". It holds one button for each language of the
-/// language data ("LanguageGrid/Language_CODE", with its name in a "textLabel" child).</remarks>
+/// <summary>Interface <c>OptionsGUI</c> of the options: a button for each language ("LanguageGrid/Language_CODE")</summary>
 public class OptionsGUI : Gui
 {
     #region Variables
-    /// <summary>
-    /// Sheet of the texts of the options
-    /// </summary>
-    public const string LANGUAGE_SHEET = "General";
-
-    /// <summary>
-    /// Start of the names of the language buttons
-    /// </summary>
-    public const string LANGUAGE_BUTTON = "Language_";
-
     private GameObject header;
     private UILabel headerLabel;
     private UILabel languageTitleLabel;
@@ -26,8 +14,7 @@ public class OptionsGUI : Gui
     private Dictionary<string, GameObject> languageButtons = new Dictionary<string, GameObject>();
     private string selectedLanguage;
 
-    //colours
-    private bool hasColors = false;
+    // the eleven colours of OptionsActivity.FillColors
     private Color32[] colors;
     #endregion
 
@@ -46,12 +33,7 @@ public class OptionsGUI : Gui
     #endregion
 
     #region Control methods
-    /// <summary>
-    /// Makes one button for each language (only the first time)
-    /// </summary>
-    /// <param name="languages">pairs of code and name of each language</param>
-    /// <param name="target">object that receives the clicks</param>
-    /// <param name="method">method called with the code of the language chosen</param>
+    /// <summary>Makes the button of each language (once); a click sends method with the code to target</summary>
     public void createLanguageButtons(List<KeyValuePair<string, string>> languages, GameObject target, string method)
     {
         foreach (KeyValuePair<string, string> language in languages)
@@ -60,7 +42,7 @@ public class OptionsGUI : Gui
                 continue;
 
             GameObject button = NGUITools.AddChild(languageGrid.gameObject);
-            button.name = LANGUAGE_BUTTON + language.Key;
+            button.name = "Language_" + language.Key;
             button.AddComponent<UISprite>();
             button.AddComponent<BoxCollider>();
 
@@ -78,35 +60,21 @@ public class OptionsGUI : Gui
         applyColors();
     }
 
-    /// <summary>
-    /// Marks the button of the language in use
-    /// </summary>
-    /// <param name="code">code of the language</param>
     public void setSelectedLanguage(string code)
     {
         selectedLanguage = code;
         applyColors();
     }
 
-    /// <summary>
-    /// Re-reads the texts of the options
-    /// </summary>
     public override void refresh()
     {
-        base.refresh();
-        headerLabel.text = Language.Get("options", LANGUAGE_SHEET).ToUpper();
-        languageTitleLabel.text = Language.Get("language", LANGUAGE_SHEET);
-        applyColors();
+        headerLabel.text = Language.Get("options", "General").ToUpper();
+        languageTitleLabel.text = Language.Get("language", "General");
     }
 
-    /// <summary>
-    /// Colours the options (see <see cref="OptionsActivity.FillColors"/> for the meaning of each)
-    /// </summary>
-    /// <param name="colors">the eleven colours</param>
     public void SetColors(Color32[] colors)
     {
         this.colors = colors;
-        hasColors = colors != null && colors.Length >= 11;
         applyColors();
     }
     #endregion
@@ -114,7 +82,7 @@ public class OptionsGUI : Gui
     #region Helper methods
     private void applyColors()
     {
-        if (!hasColors)
+        if (colors == null)
             return;
 
         header.GetComponent<UISprite>().color = colors[0];

@@ -2,15 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Manager activity <c>Visor3DActivity</c> of the 3D visor</summary>
-/// <remarks>The visor shows the body (<see cref="Visor_Manager"/>) through its own camera
-/// (<see cref="noARCamera"/>), or, in augmented reality, on a marker. This activity controls the
-/// modules: <see cref="Visor3DGUI">Visor3DGUI</see> (the tools of the visor: transparency,
-/// description, curiosity, add system, the reproductive switch, the zoom slider),
-/// <see cref="SelectedLabelGUI">SelectedLabelGUI</see> (the name of the selected part),
-/// <see cref="InfoGUI">InfoGUI</see> (description, curiosity and the first-time help) and
-/// <see cref="LabelsInfoActivity">LabelsInfoActivity</see> (the labels of every part).
-/// A touch on a part selects it and notifies the observers (the exercises); a drag turns the
-/// view; a pinch, or the slider on devices without multi-touch, zooms.</remarks>
+/// <remarks>This activity controls the modules: Visor3DGUI, SelectedLabelGUI, InfoGUI and LabelsInfoActivity</remarks>
 public class Visor3DActivity : Activity, Observable
 {
     #region Variables
@@ -18,22 +10,10 @@ public class Visor3DActivity : Activity, Observable
     protected static Visor3DActivity _instance;
 
     //GUIs
-    /// <summary>
-    /// The tools of the visor
-    /// </summary>
     public Visor3DGUI Visor_GUI;
-    /// <summary>
-    /// The name label of the selected part
-    /// </summary>
     public SelectedLabelGUI SelectedLabel_GUI;
-    /// <summary>
-    /// Description, curiosity and first-time help panels
-    /// </summary>
     public InfoGUI Info_GUI;
     private GameObject labelsButton;
-
-    //camera
-    private GameObject visorCamera;
 
     //camera constants
     public const float DEFAULT_DISTANCE = 2.5f;
@@ -45,11 +25,7 @@ public class Visor3DActivity : Activity, Observable
     private const float PINCH_SPEED = 0.01f;        // distance a pixel of pinch
     private const float ZOOM_DAMPENING = 8f;
     private const float DRAG_THRESHOLD = 10f;       // pixels before a touch is a drag
-    private const float HOLD_TIME = 0.3f;           // seconds before a still touch is a click
 
-    /// <summary>
-    /// Distance from the camera to its target that the camera goes to
-    /// </summary>
     public float desiredDistance = DEFAULT_DISTANCE;
     private float currentDistance = DEFAULT_DISTANCE;
     private float turnX;
@@ -57,34 +33,22 @@ public class Visor3DActivity : Activity, Observable
     private Transform cameraTarget;
 
     //touch
-    private bool pressed;
     private bool pendingClick;
     private bool dragging;
     private Vector3 pressPosition;
     private Vector3 lastPosition;
-    private float pressTime;
     private RaycastHit[] pressHits;
 
     //interactions
     private bool clickEnabled = true;
-    private bool dragEnabled = true;
-    private bool zoomEnabled = true;
+    private bool moveEnabled = true;    // drag and zoom
 
     //selection
-    /// <summary>
-    /// What the last touch on the view hit
-    /// </summary>
     public RaycastHit[] hits = new RaycastHit[0];
-    /// <summary>
-    /// Name of the selected part (without its side)
-    /// </summary>
     public string selected_name = string.Empty;
     private GameObject selectedObject;
     private string selectedTip = string.Empty;
     private string selectedTitle = string.Empty;
-
-    //add system
-    private bool isAddShown;
 
     //reproductive switch
     private bool isFemale = true;
@@ -92,20 +56,19 @@ public class Visor3DActivity : Activity, Observable
     //pose of the body ("AR": lying on the marker, "noAR": standing)
     private string pose = AugmentedRealityActivity.MODE_NO_AR;
 
-    //observers of the selection
     private List<Observer> observers = new List<Observer>();
 
-    //zoom slider
+    //zoom slider set from here, not by the user
     private bool settingSlider;
 
-    private string languageSheet = "Anatomy_General";
+    private const string languageSheet = "Anatomy_General";
     #endregion
 
     //gets instance method
     /// <summary>
     /// Gets a Visor3DActivity singleton instance
     /// </summary>
-    /// <returns>the instance</returns>
+    /// <returns></returns>
     public static Visor3DActivity getInstance()
     {
         if (Visor3DActivity._instance == null)
@@ -119,17 +82,10 @@ public class Visor3DActivity : Activity, Observable
     }
 
     #region Properties
-    /// <summary>
-    /// The visor's own camera (when augmented reality is off)
-    /// </summary>
-    public GameObject noARCamera
-    {
-        get { return visorCamera; }
-    }
+    /// <summary>The visor's own camera (augmented reality off)</summary>
+    public GameObject noARCamera { get; private set; }
 
-    /// <summary>
-    /// The selected part; setting null deselects it
-    /// </summary>
+    /// <summary>The selected part; setting null deselects it</summary>
     public GameObject objectSelected
     {
         get { return selectedObject; }
@@ -142,23 +98,10 @@ public class Visor3DActivity : Activity, Observable
         }
     }
 
-    /// <summary>
-    /// Whether the window to add systems shows
-    /// </summary>
-    public bool IsAddShown
-    {
-        get { return isAddShown; }
-        set { isAddShown = value; }
-    }
+    public bool IsAddShown { get; set; }
     #endregion
 
     #region Control methods
-    /// <summary>
-    /// Method to initialize activity: shows the visor of the selected system
-    /// </summary>
-    /// <returns>boolean</returns>
-    /// <seealso cref="Visor3DGUI.show">Visor3DGUI.show</seealso>
-    /// <seealso cref="InfoGUI.showFeedBack_bar">InfoGUI.showFeedBack_bar</seealso>
     public override bool init()
     {
         if (_state == State.OPENED || _state == State.OPENING)
@@ -195,10 +138,6 @@ public class Visor3DActivity : Activity, Observable
         return true;
     }
 
-    /// <summary>
-    /// Method to finish activity: hides the visor's GUIs and the body
-    /// </summary>
-    /// <returns>boolean</returns>
     public override bool finish()
     {
         if (_state == State.CLOSED || _state == State.CLOSING)
@@ -211,7 +150,8 @@ public class Visor3DActivity : Activity, Observable
 
         clearSelection();
         hideAddSystem();
-        closeInfo(true);
+        if (Info_GUI.isShown) // the help too, without marking it seen
+            Info_GUI.gameObject.SetActive(false);
         Visor_GUI.hide();
         SelectedLabel_GUI.hide();
 
@@ -225,110 +165,63 @@ public class Visor3DActivity : Activity, Observable
         return true;
     }
 
-    /// <summary>
-    /// Freezes the visor: touches, drags and zooms do nothing
-    /// </summary>
     public override void freeze()
     {
         base.freeze();
-        pressed = false;
-        pendingClick = false;
-        dragging = false;
         refreshLearnTools();
     }
 
-    /// <summary>
-    /// Unfreezes the visor
-    /// </summary>
     public override void unfreeze()
     {
         base.unfreeze();
         refreshLearnTools();
     }
 
-    /// <summary>
-    /// Enables touches, drags and zooms
-    /// </summary>
     public void enableAllInteractions()
     {
         clickEnabled = true;
-        dragEnabled = true;
-        zoomEnabled = true;
+        moveEnabled = true;
     }
 
-    /// <summary>
-    /// Disables touches, drags and zooms
-    /// </summary>
     public void disableAllInteractions()
     {
         clickEnabled = false;
-        dragEnabled = false;
-        zoomEnabled = false;
-        pendingClick = false;
-        dragging = false;
+        moveEnabled = false;
     }
 
-    /// <summary>
-    /// Enables or disables the touches that select parts
-    /// </summary>
-    /// <param name="enable">whether touches select</param>
     public void enableClick(bool enable)
     {
         clickEnabled = enable;
-        if (!enable)
-            pendingClick = false;
     }
 
-    /// <summary>
-    /// Goes one step back inside the visor: closes what is open over it
-    /// </summary>
-    /// <returns>true when something was closed, false when the visor itself must be left</returns>
+    /// <summary>Back inside the visor: closes what is open over it</summary>
+    /// <returns>false when the visor itself must be left</returns>
     public bool handleOnBack()
     {
         if (LabelsInfoActivity.getInstance().state == State.OPENED)
-        {
             LabelsInfoActivity.getInstance().finish();
-            return true;
-        }
-        if (Info_GUI.isShown)
-        {
-            closeInfo(false);
-            return true;
-        }
-        if (isAddShown)
-        {
+        else if (Info_GUI.isShown)
+            Info_GUI.hide();
+        else if (IsAddShown)
             hideAddSystem();
-            return true;
-        }
-        return false;
+        else
+            return false;
+        return true;
     }
     #endregion
 
     #region Observable methods
-    /// <summary>
-    /// Attaches an observer that is notified when a touch hits a part
-    /// </summary>
-    /// <param name="observer">the observer</param>
     public void attach(Observer observer)
     {
-        if (observer == null || observers.Contains(observer))
+        if (observers.Contains(observer))
             return;
 
         observers.Add(observer);
         observer.setObservable(this);
     }
-
-    private void notifyObservers(GameObject part)
-    {
-        foreach (Observer observer in observers.ToArray())
-            observer.update(part);
-    }
     #endregion
 
     #region Camera methods
-    /// <summary>
-    /// Puts the camera back: in front of the system, at the default distance
-    /// </summary>
     public void resetCamera()
     {
         cameraTarget = null;
@@ -336,17 +229,13 @@ public class Visor3DActivity : Activity, Observable
         turnY = 0f;
         desiredDistance = DEFAULT_DISTANCE;
         currentDistance = DEFAULT_DISTANCE;
-        pressed = false;
-        pendingClick = false;
-        dragging = false;
-        setSliderValue(DEFAULT_DISTANCE);
+        settingSlider = true;
+        Visor_GUI.zoom_slider.value = Mathf.Clamp01((MAX_DISTANCE - DEFAULT_DISTANCE) / (MAX_DISTANCE - MIN_DISTANCE));
+        settingSlider = false;
         placeCamera();
     }
 
-    /// <summary>
-    /// Points the camera at a part (the test exercise)
-    /// </summary>
-    /// <param name="partName">name of the part (without its side)</param>
+    /// <summary>Points the camera at a part (the test exercise)</summary>
     public void selectTarget(string partName)
     {
         clearSelection();
@@ -360,37 +249,20 @@ public class Visor3DActivity : Activity, Observable
         placeCamera();
     }
 
-    /// <summary>
-    /// Sets the pose of the body
-    /// </summary>
-    /// <param name="mode">"AR": lying on the marker; "noAR": standing</param>
+    /// <summary>"AR": the body lies on the marker; "noAR": it stands</summary>
     public void poseBody(string mode)
     {
-        pose = mode == AugmentedRealityActivity.MODE_AR ? AugmentedRealityActivity.MODE_AR : AugmentedRealityActivity.MODE_NO_AR;
-
-        GameObject body = bodySystem();
-        if (body == null)
-            return;
-
-        if (pose == AugmentedRealityActivity.MODE_AR)
-            body.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
-        else
-            body.transform.localRotation = Quaternion.identity;
+        pose = mode;
+        bodySystem().transform.localRotation = mode == AugmentedRealityActivity.MODE_AR ? Quaternion.Euler(90f, 0f, 0f) : Quaternion.identity;
     }
 
-    /// <summary>
-    /// Puts the body on the marker that the user defined (marker1)
-    /// </summary>
+    /// <summary>Puts the body on the marker that the user defined</summary>
     public void attachToMarker1()
     {
         attachToMarker(MyUserDefinedTargetEventHandler.TARGET_NAME);
     }
 
-    /// <summary>
-    /// Puts the body on the printed marker (marker2)
-    /// </summary>
-    /// <param name="waitForTracking">whether the body hides until the marker is tracked (false: it
-    /// shows as the mode says)</param>
+    /// <summary>Puts the body on the printed marker (waitForTracking: hidden until the marker is tracked)</summary>
     public void attachToMarker2(bool waitForTracking)
     {
         MyTrackableEventHandler handler = attachToMarker("marker2");
@@ -405,9 +277,6 @@ public class Visor3DActivity : Activity, Observable
 
         GameObject body = bodySystem();
         GameObject marker = GameObject.Find(markerName);
-        if (body == null || marker == null)
-            return null;
-
         if (body.transform.parent != marker.transform)
         {
             // What the old marker hid shows again before the body leaves it
@@ -429,31 +298,31 @@ public class Visor3DActivity : Activity, Observable
     #endregion
 
     #region Selection methods
-    /// <summary>
-    /// Sets the material of the selected part (both sides of a double part)
-    /// </summary>
-    /// <param name="material">the material</param>
+    /// <summary>Sets the material of the selected part (both sides of a double part)</summary>
     public void setMaterial(Material material)
     {
-        if (selectedObject == null || material == null)
+        if (selectedObject == null)
             return;
 
         selectedObject.renderer.material = material;
-
-        MBU_ident ident = selectedObject.GetComponent<MBU_ident>();
-        if (ident != null && ident.MBU_owner != null && ident.MBU_owner.b_double)
-        {
-            GameObject other = ident.MBU_owner.MBU_GO == selectedObject ? ident.MBU_owner.MBU_GO2 : ident.MBU_owner.MBU_GO;
-            if (other != null)
-                other.renderer.material = material;
-        }
+        GameObject other = otherSide(selectedObject);
+        if (other != null)
+            other.renderer.material = material;
     }
 
-    // Selects a touched part: its name label, the tools of the visor, the observers
+    // The other side of a double part
+    private static GameObject otherSide(GameObject part)
+    {
+        MBU mbu = part.GetComponent<MBU_ident>().MBU_owner;
+        if (!mbu.b_double)
+            return null;
+        return mbu.MBU_GO == part ? mbu.MBU_GO2 : mbu.MBU_GO;
+    }
+
+    // Selects a touched part: its name label, the tools of the visor
     private void selectPart(GameObject part)
     {
-        MBU_ident ident = part.GetComponent<MBU_ident>();
-        MBU mbu = ident.MBU_owner;
+        MBU mbu = part.GetComponent<MBU_ident>().MBU_owner;
 
         MainActivity.getInstance().managerMBUs.deselectMBUs();
         MainActivity.getInstance().managerMBUs.selectMBU_GO(part);
@@ -485,14 +354,9 @@ public class Visor3DActivity : Activity, Observable
         }
     }
 
-    // Deselects the selected part
     private void clearSelection()
     {
-        MBU_Manager manager = MainActivity.getInstance().managerMBUs;
-        if (manager != null)
-            manager.deselectMBUs();
-        else
-            SelectedLabel_GUI.hide();
+        MainActivity.getInstance().managerMBUs.deselectMBUs();
 
         selectedObject = null;
         selected_name = string.Empty;
@@ -503,26 +367,37 @@ public class Visor3DActivity : Activity, Observable
             Visor_GUI.hideButtons();
     }
 
-    // A click on the view: select what was touched, or clear
+    // A click on the view: select what was touched and notify the observers, or clear
     private void processClick()
     {
         pendingClick = false;
-        if (!clickEnabled || _state != State.OPENED || condition != State.OPENING)
+        if (!clickEnabled)
             return;
 
         // A touch closes what is open over the view
         if (Info_GUI.isShown)
-            closeInfo(false);
-        if (isAddShown)
+            Info_GUI.hide();
+        if (IsAddShown)
             Visor_GUI.touchOutGUI();
 
-        hits = pressHits != null ? pressHits : new RaycastHit[0];
+        hits = pressHits;
 
-        GameObject part = touchedPart(hits);
+        GameObject part = null;
+        foreach (RaycastHit hit in hits)
+        {
+            MBU_ident ident = hit.transform.GetComponent<MBU_ident>();
+            if (ident != null && ident.MBU_owner != null)
+            {
+                part = hit.transform.gameObject;
+                break;
+            }
+        }
+
         if (part != null)
         {
             selectPart(part);
-            notifyObservers(part);
+            foreach (Observer observer in observers.ToArray())
+                observer.update(part);
             hits = new RaycastHit[0]; // handled: a later time-out finds no touch
         }
         else
@@ -530,60 +405,32 @@ public class Visor3DActivity : Activity, Observable
             clearSelection();
         }
     }
-
-    // The first hit that is a part of the body
-    private GameObject touchedPart(RaycastHit[] touchHits)
-    {
-        foreach (RaycastHit hit in touchHits)
-        {
-            if (hit.transform == null)
-                continue;
-
-            GameObject go = hit.transform.gameObject;
-            if (go.layer == LayerMask.NameToLayer("GUI") && LayerMask.NameToLayer("GUI") != 0)
-                continue;
-
-            MBU_ident ident = go.GetComponent<MBU_ident>();
-            if (ident != null && ident.MBU_owner != null)
-                return go;
-        }
-        return null;
-    }
     #endregion
 
     #region Add system methods
-    /// <summary>
-    /// Shows the window to add or remove the linked systems (again: hides it)
-    /// </summary>
+    /// <summary>Shows the window to add or remove the linked systems (again: hides it)</summary>
     public void showAddSystem()
     {
-        if (isAddShown)
+        if (IsAddShown)
         {
             hideAddSystem();
             return;
         }
 
-        GameObject mainButton = systemButton(SystemSelectorActivity.getInstance().SelectedSystem);
         Visor_GUI.resetTweenScale();
-        Visor_GUI.showAddSystem(mainButton);
-        isAddShown = true;
+        Visor_GUI.showAddSystem(systemButton(SystemSelectorActivity.getInstance().SelectedSystem));
+        IsAddShown = true;
     }
 
-    /// <summary>
-    /// Hides the window to add systems
-    /// </summary>
     public void hideAddSystem()
     {
         if (Visor_GUI.isShown)
             Visor_GUI.hideAddSystem();
         else
-            isAddShown = false;
+            IsAddShown = false;
     }
 
-    /// <summary>
-    /// Resets the window to add systems: no linked system added; excretory is off when the main
-    /// system has no link with it
-    /// </summary>
+    /// <summary>No linked system added; excretory is off when the main system has no link with it</summary>
     public void resetAddSystem()
     {
         AnatomySharedData.TYPE_SYSTEM system = SystemSelectorActivity.getInstance().SelectedSystem;
@@ -640,7 +487,6 @@ public class Visor3DActivity : Activity, Observable
     #endregion
 
     #region Helper methods
-    // The visor of Learn (not an exercise)
     private bool isLearn()
     {
         return AnatomyBarActivity.instance.Location == AnatomyBarActivity.LocationBar.LEARN_VISOR_LOC;
@@ -649,9 +495,6 @@ public class Visor3DActivity : Activity, Observable
     // The labels button shows in the visor of Learn only, while it runs or shows the labels
     private void refreshLearnTools()
     {
-        if (labelsButton == null)
-            return;
-
         labelsButton.SetActive(_state == State.OPENED && isLearn() &&
             (condition == State.OPENING || LabelsInfoActivity.getInstance().state == State.OPENED));
     }
@@ -676,13 +519,11 @@ public class Visor3DActivity : Activity, Observable
             case AnatomySharedData.TYPE_SYSTEM.SKELETAL_SYSTEM: links = AnatomySharedData.skeletal_system_links; break;
             case AnatomySharedData.TYPE_SYSTEM.MUSCULAR_SYSTEM: links = AnatomySharedData.muscular_system_links; break;
             case AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM: links = AnatomySharedData.reproductive_boy_system_links; break;
-            case AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM: links = AnatomySharedData.reproductive_girl_system_links; break;
-            default: return false;
+            default: links = AnatomySharedData.reproductive_girl_system_links; break;
         }
         return System.Array.IndexOf(links, tSystem) >= 0;
     }
 
-    // The body (as the rest of the project finds it)
     private GameObject bodySystem()
     {
         return GameObject.Find("BodySystem");
@@ -691,31 +532,13 @@ public class Visor3DActivity : Activity, Observable
     // A part of the body by its exact name (no blank object is made)
     private Transform findPart(string partName)
     {
-        GameObject body = bodySystem();
-        return body != null ? findChild(body.transform, partName) : null;
-    }
-
-    private static Transform findChild(Transform parent, string childName)
-    {
-        foreach (Transform child in parent)
-        {
-            if (child.name == childName)
-                return child;
-            Transform found = findChild(child, childName);
-            if (found != null)
-                return found;
-        }
-        return null;
+        return Extensions.findDepthFirst(bodySystem().transform, partName);
     }
 
     // Parts made transparent show opaque again
     private void resetTransparency()
     {
-        GameObject body = bodySystem();
-        if (body == null)
-            return;
-
-        foreach (MBU_ident ident in body.GetComponentsInChildren<MBU_ident>(true))
+        foreach (MBU_ident ident in bodySystem().GetComponentsInChildren<MBU_ident>(true))
         {
             if (ident.b_is_transparent)
             {
@@ -725,74 +548,13 @@ public class Visor3DActivity : Activity, Observable
         }
     }
 
-    // Hides the description, curiosity or help panel (force: the help too, without marking it seen)
-    private void closeInfo(bool force)
-    {
-        if (!Info_GUI.isShown)
-            return;
-
-        if (force)
-            Info_GUI.gameObject.SetActive(false);
-        else
-            Info_GUI.hide();
-    }
-
-    // The camera of the touches: the device's in augmented reality, else the visor's
-    private Camera touchCamera()
-    {
-        if (Platform.AR() && AugmentedRealityActivity.IsAR)
-            return GameObject.Find("ARCamera/Camera").camera;
-        return noARCamera.camera;
-    }
-
-    private RaycastHit[] castTouch(Vector3 screenPosition)
-    {
-        Camera cam = touchCamera();
-        if (cam == null)
-            cam = Camera.main;
-        if (cam == null)
-            return new RaycastHit[0];
-
-        Ray ray = cam.ScreenPointToRay(screenPosition);
-        return Physics.RaycastAll(ray);
-    }
-
     // Places the visor's camera around its target
     private void placeCamera()
     {
-        if (noARCamera == null)
-            return;
-
-        Vector3 center = Vector3.zero;
-        if (cameraTarget != null)
-        {
-            center = cameraTarget.position;
-        }
-        else
-        {
-            Visor_Manager visor = MainActivity.getInstance().managerVisor;
-            if (visor != null && visor.objNull != null)
-                center = visor.objNull.transform.position;
-        }
-
+        Vector3 center = cameraTarget != null ? cameraTarget.position : MainActivity.getInstance().managerVisor.objNull.transform.position;
         Quaternion rotation = Quaternion.Euler(turnX, turnY, 0f);
         noARCamera.transform.rotation = rotation;
         noARCamera.transform.position = center - rotation * Vector3.forward * currentDistance;
-    }
-
-    private static float distanceToSlider(float value)
-    {
-        return Mathf.Clamp01((MAX_DISTANCE - value) / (MAX_DISTANCE - MIN_DISTANCE));
-    }
-
-    private void setSliderValue(float value)
-    {
-        if (Visor_GUI == null || Visor_GUI.zoom_slider == null)
-            return;
-
-        settingSlider = true;
-        Visor_GUI.zoom_slider.value = distanceToSlider(value);
-        settingSlider = false;
     }
     #endregion
 
@@ -800,7 +562,7 @@ public class Visor3DActivity : Activity, Observable
     void Awake()
     {
         //camera
-        visorCamera = GameObject.Find("/noARCamera");
+        noARCamera = GameObject.Find("/noARCamera");
 
         //GUIs
         Visor_GUI = GameObject.Find("Visor3DGUI").GetComponent<Visor3DGUI>();
@@ -830,15 +592,12 @@ public class Visor3DActivity : Activity, Observable
         labelsButton.SetActive(false);
 
         //zoom slider
-        if (Visor_GUI.zoom_slider != null)
-            EventDelegate.Add(Visor_GUI.zoom_slider.onChange, new EventDelegate.Callback(onZoomSlider));
+        EventDelegate.Add(Visor_GUI.zoom_slider.onChange, new EventDelegate.Callback(onZoomSlider));
 
         //info panels and first-time help close when clicked
         Info_GUI.configureButtons(gameObject, "closeInfoMethod");
-        if (Info_GUI.descrip_panel != null)
-            Visor_GUI.configureButton(Info_GUI.descrip_panel, gameObject, "closeInfoMethod");
-        if (Info_GUI.tip_panel != null)
-            Visor_GUI.configureButton(Info_GUI.tip_panel, gameObject, "closeInfoMethod");
+        Visor_GUI.configureButton(Info_GUI.descrip_panel, gameObject, "closeInfoMethod");
+        Visor_GUI.configureButton(Info_GUI.tip_panel, gameObject, "closeInfoMethod");
     }
 
     void Update()
@@ -873,12 +632,10 @@ public class Visor3DActivity : Activity, Observable
 
             Touch touch0 = Input.GetTouch(0);
             Touch touch1 = Input.GetTouch(1);
-            Vector2 previous0 = touch0.position - touch0.deltaPosition;
-            Vector2 previous1 = touch1.position - touch1.deltaPosition;
-            float previousSpan = (previous0 - previous1).magnitude;
+            float previousSpan = ((touch0.position - touch0.deltaPosition) - (touch1.position - touch1.deltaPosition)).magnitude;
             float span = (touch0.position - touch1.position).magnitude;
 
-            if (zoomEnabled && !AugmentedRealityActivity.IsAR)
+            if (moveEnabled && !AugmentedRealityActivity.IsAR)
                 desiredDistance = Mathf.Clamp(desiredDistance - (span - previousSpan) * PINCH_SPEED, MIN_DISTANCE, MAX_DISTANCE);
             return;
         }
@@ -887,52 +644,43 @@ public class Visor3DActivity : Activity, Observable
 
         if (Input.GetMouseButtonDown(0))
         {
-            pressed = true;
             dragging = false;
             pendingClick = true;
             pressPosition = position;
             lastPosition = position;
-            pressTime = Time.time;
-            pressHits = clickEnabled ? castTouch(position) : null;
+            pressHits = Physics.RaycastAll(touchCamera().ScreenPointToRay(position));
         }
         else if (Input.GetMouseButton(0))
         {
-            if (!pressed)
-            {
-                // A drag that began outside the visor
-                pressed = true;
-                pendingClick = false;
-                pressPosition = position;
-                lastPosition = position;
-            }
-
             if (!dragging && (position - pressPosition).magnitude > DRAG_THRESHOLD)
             {
                 dragging = true;
                 pendingClick = false;
             }
 
-            if (dragging && dragEnabled && !AugmentedRealityActivity.IsAR)
+            if (dragging && moveEnabled && !AugmentedRealityActivity.IsAR)
             {
                 Vector3 delta = position - lastPosition;
                 turnY += delta.x * TURN_SPEED;
                 turnX = Mathf.Clamp(turnX - delta.y * TURN_SPEED, MIN_TURN_X, MAX_TURN_X);
             }
             lastPosition = position;
-
-            // A still touch held a while is a click
-            if (pendingClick && Time.time - pressTime >= HOLD_TIME)
-                processClick();
         }
 
         if (Input.GetMouseButtonUp(0))
         {
             if (pendingClick)
                 processClick();
-            pressed = false;
-            pendingClick = false;
             dragging = false;
         }
+    }
+
+    // The camera of the touches: the device's in augmented reality, else the visor's
+    private Camera touchCamera()
+    {
+        if (AugmentedRealityActivity.IsAR)
+            return GameObject.Find("ARCamera/Camera").camera;
+        return noARCamera.camera;
     }
     #endregion
 
@@ -940,36 +688,20 @@ public class Visor3DActivity : Activity, Observable
     // Zoom slider (devices without multi-touch)
     private void onZoomSlider()
     {
-        if (settingSlider || _state != State.OPENED || condition != State.OPENING)
-            return;
-
-        if (zoomEnabled)
+        if (!settingSlider && moveEnabled && condition == State.OPENING)
             desiredDistance = Mathf.Lerp(MAX_DISTANCE, MIN_DISTANCE, Visor_GUI.zoom_slider.value);
-        else
-            setSliderValue(desiredDistance);
     }
 
     // Transparency of the selected part
     private void alphaButtonMethod()
     {
-        if (selectedObject == null)
-            return;
-
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.toggle);
 
         MBU_ident ident = selectedObject.GetComponent<MBU_ident>();
-        MBU mbu = ident.MBU_owner;
-        bool transparent = !ident.b_is_transparent;
-
-        ident.b_is_transparent = transparent;
-        if (mbu != null && mbu.b_double)
-        {
-            GameObject other = mbu.MBU_GO == selectedObject ? mbu.MBU_GO2 : mbu.MBU_GO;
-            if (other != null)
-                other.GetComponent<MBU_ident>().b_is_transparent = transparent;
-        }
-        if (mbu != null && mbu.MBU_GO != selectedObject)
-            mbu.MBU_GO.GetComponent<MBU_ident>().b_is_transparent = transparent;
+        ident.b_is_transparent = !ident.b_is_transparent;
+        GameObject other = otherSide(selectedObject);
+        if (other != null)
+            other.GetComponent<MBU_ident>().b_is_transparent = ident.b_is_transparent;
 
         // Selected again, it shows the selected material of its transparency
         MainActivity.getInstance().managerMBUs.deselectMBUs();
@@ -980,17 +712,9 @@ public class Visor3DActivity : Activity, Observable
     // Description of the selected part
     private void descripButtonMethod()
     {
-        if (selectedObject == null)
-            return;
-
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
 
-        MBU mbu = selectedObject.GetComponent<MBU_ident>().MBU_owner;
-        string description = mbu != null ? mbu.description : string.Empty;
-        if (string.IsNullOrEmpty(description))
-            description = Language.Get("no_description", languageSheet);
-
-        Info_GUI.setInfo(selectedTitle, description);
+        Info_GUI.setInfo(selectedTitle, selectedObject.GetComponent<MBU_ident>().MBU_owner.description);
         // The first-time help leaves the panels hidden
         Info_GUI.descrip_panel.SetActive(true);
         Info_GUI.showDescription();
@@ -999,9 +723,6 @@ public class Visor3DActivity : Activity, Observable
     // Curiosity (tip) of the selected part
     private void tipButtonMethod()
     {
-        if (selectedObject == null || string.IsNullOrEmpty(selectedTip))
-            return;
-
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
 
         Info_GUI.setTip(Language.Get("title_tip", languageSheet), selectedTip);
@@ -1012,7 +733,8 @@ public class Visor3DActivity : Activity, Observable
     // Click on an info panel or on the first-time help
     private void closeInfoMethod()
     {
-        closeInfo(false);
+        if (Info_GUI.isShown)
+            Info_GUI.hide();
     }
 
     // Labels of every part of the system
@@ -1028,7 +750,7 @@ public class Visor3DActivity : Activity, Observable
         {
             clearSelection();
             hideAddSystem();
-            closeInfo(false);
+            closeInfoMethod();
             LabelsInfoActivity.getInstance().init();
             refreshLearnTools();
         }
@@ -1047,14 +769,13 @@ public class Visor3DActivity : Activity, Observable
 
     private void switchReproductive(bool female)
     {
-        AnatomySharedData.TYPE_SYSTEM system = SystemSelectorActivity.getInstance().SelectedSystem;
-        if (!isReproductive(system) || female == isFemale || condition != State.OPENING)
+        if (female == isFemale || condition != State.OPENING)
             return;
 
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.toggle);
 
         isFemale = female;
-        system = female ? AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM : AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM;
+        AnatomySharedData.TYPE_SYSTEM system = female ? AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_GIRL_SYSTEM : AnatomySharedData.TYPE_SYSTEM.REPRODUCTIVE_BOY_SYSTEM;
         SystemSelectorActivity.getInstance().SelectedSystem = system;
 
         clearSelection();
