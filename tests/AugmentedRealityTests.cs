@@ -3,16 +3,10 @@ using Xunit;
 
 public class AugmentedRealityTests
 {
-    static string Run(Session s, params string[] commands)
-    {
-        foreach (string c in commands) s.Do(c);
-        return s.Screen;
-    }
-
     static string Visor(Session s)
     {
-        string help = Run(s, "wait 5", "click LearnButton", "click DigestiveButton", "wait 3");
-        Run(s, "click feedback_bar", "click feedback_bar");
+        string help = s.Do("wait 5", "click LearnButton", "click DigestiveButton", "wait 3");
+        s.Do("click feedback_bar", "click feedback_bar");
         return help;
     }
 
@@ -46,7 +40,7 @@ public class AugmentedRealityTests
             Assert.Contains("AR marker marker1 TRACKED, body shown", s.Do("marker marker1 found"));
             Assert.Contains("note: no marker: marker9", s.Do("marker marker9 found"));
 
-            v = Run(s, "click btnHome", "click ExercisesButton", "click FindButton", "click DigestiveSystem", "click aceptButton", "wait 1");
+            v = s.Do("click btnHome", "click ExercisesButton", "click FindButton", "click DigestiveSystem", "click aceptButton", "wait 1");
             Assert.Contains("ExerciseFindGUI/upperBar/textQuestion: FIND", v);
             Assert.Contains("view: camera noARCamera", v);
             Assert.DoesNotContain("AR marker", v);
@@ -74,7 +68,7 @@ public class AugmentedRealityTests
         {
             Visor(s);
             Assert.Contains("showing digestive", s.Do("marker marker2 lost"));
-            Run(s, "click btnRA", "marker marker2 found", "click btnRA");
+            s.Do("click btnRA", "marker marker2 found", "click btnRA");
             Assert.Contains("view: camera noARCamera", s.Screen);
             Assert.Contains("showing digestive", s.Do("marker marker2 lost"));
             Assert.DoesNotContain("btnPositionBody", s.Screen);
@@ -87,7 +81,7 @@ public class AugmentedRealityTests
         using (Session s = new Session("Android"))
         {
             Visor(s);
-            string v = Run(s, "click btnRA", "click btnBack", "click RespiratoryButton", "wait 3");
+            string v = s.Do("click btnRA", "click btnBack", "click RespiratoryButton", "wait 3");
             Assert.Contains("view: camera ARCamera/Camera", v);
             Assert.Contains("[BarGUI/LearnBarConfiguration/btnPositionBody] icon: stand_up", v);
             Assert.Contains("icon: lie_down", s.Do("click btnPositionBody"));
@@ -119,7 +113,7 @@ public class AugmentedRealityTests
             {
                 if (tablet) Screen.dpi = 160; // 1280x720 at 160 dpi: a 9-inch screen
                 Visor(s);
-                Run(s, "click btnRA", "click btnBuildTarget", "click btnRA");
+                s.Do("click btnRA", "click btnBuildTarget", "click btnRA");
                 Assert.Equal("marker2", Holder());
                 // Vuforia hands in the user's target again while the visor is in 3D
                 GameObject.Find("UserDefinedTargetBuilder").GetComponent<MyUserDefinedTargetEventHandler>().OnNewTrackableSource(new Vuforia.TrackableSource());

@@ -71,7 +71,6 @@ namespace UnityEngine
             foreach (Transform r in roots.ToArray()) if (!r.gameObject.keepOnLoad) Object.Destroy(r.gameObject);
             scenes[name]();
         }
-        internal static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
         // ---- life cycle ----
         internal static void Added(Component c)
