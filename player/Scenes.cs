@@ -77,6 +77,10 @@ public static class Scenes
         cam.GetComponent<Camera>().orthographic = true;
         foreach (string gui in Guis) Node(cam, gui, gui);
         Node(cam, "ExerciseFindGUI", "ExercisesGUI");
+        InfoGUI info = cam.Find("InfoGUI").GetComponent<InfoGUI>(); // the help bar's pages are the bar's own children
+        info.feedback_bar_options = cam.Find("InfoGUI/feedback_bar/bar_options").gameObject;
+        info.feedback_visor = cam.Find("InfoGUI/feedback_bar/visor_options").gameObject;
+        info.feedback_system_icon = cam.Find("InfoGUI/feedback_bar/system_icon").gameObject;
         foreach (string system in new[] { "respiratory", "circulation", "skeletal", "muscular", "digestive", "excretory", "nervous", "reproductive" })
             Node(cam, "Visor3DGUI/add_system/" + system + "Button");
         Node(cam, "PopupGUI");

@@ -17,7 +17,9 @@ public class AugmentedRealityTests
     {
         using (Session s = new Session("Android"))
         {
-            Assert.Contains("bar_options/option2/title: AUGMENTED REALITY", Visor(s));
+            string help = Visor(s);
+            Assert.Contains("bar_options/option2/title: AUGMENTED REALITY", help);
+            Assert.Contains("bar_options/option3/title: POSITION", help);
             Assert.Contains("view: camera noARCamera", s.Screen);
 
             string v = s.Do("click btnRA");

@@ -16,8 +16,13 @@ public class LearnTests
     {
         using (Session s = Visor("Digestive"))
         {
-            Assert.Contains("[InfoGUI/feedback_bar]", s.Screen);
-            s.Do("click feedback_bar");
+            Assert.Contains("feedback_bar/bar_options/option1/title: PROCESS", s.Screen);
+            Assert.DoesNotContain("visor_options", s.Screen);
+            Assert.DoesNotContain("system_icon", s.Screen);
+            string second = s.Do("click feedback_bar");
+            Assert.Contains("feedback_bar/visor_options/descriptionTitle: DESCRIPTION", second);
+            Assert.Contains("feedback_bar/system_icon/systemText: SYSTEMS", second);
+            Assert.DoesNotContain("bar_options", second);
             Assert.DoesNotContain("feedback_bar", s.Do("click feedback_bar"));
             string screen = s.Do("tap stomach");
             Assert.Contains("Label: STOMACH", screen);
