@@ -92,7 +92,11 @@ public class Visor3DActivity : Activity, Observable
         set
         {
             if (value == null)
+            {
                 clearSelection();
+                if (Info_GUI.descrip_panel.activeSelf || Info_GUI.tip_panel.activeSelf) // the part's panel, not the first-time help
+                    Info_GUI.hide();
+            }
             else
                 selectedObject = value;
         }

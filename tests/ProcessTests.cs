@@ -35,6 +35,12 @@ public class ProcessTests
             Assert.Contains("label_number_process: 1/7", screen);
             Assert.DoesNotContain("label_repeat_process", screen);
             Assert.Equal(visor.Split("view:")[1], s.Do("click btnBack").Split("view:")[1]);
+            foreach (string panel in new[] { "InfoGUI/descrip_background", "InfoGUI/tip_background" }) // the touched part's panel closes
+            {
+                Assert.Contains(panel, s.Do("tap stomach", "click " + panel.Split('/', '_')[1] + "_btn"));
+                Assert.DoesNotContain(panel, s.Do("click btnProcess"));
+                Assert.DoesNotContain(panel, s.Do("click btnBack"));
+            }
 
             // the circulatory tour waits for the end of the camera path
             s.Start();
