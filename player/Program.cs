@@ -28,7 +28,8 @@ public static class Program
             if (line.Length == 0) continue;
             if (line == "quit") break;
             Console.WriteLine("> " + line);
-            Console.Write(player.Do(line));
+            try { Console.Write(player.Do(line)); }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { Console.WriteLine("missing or bad arguments: " + line); }
         }
         return 0;
     }
@@ -58,7 +59,7 @@ public class Player
             case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "click": Click(arg); break;
             case "tap": Tap(arg); break;
-            case "drag": Drag(float.Parse(w[1]), float.Parse(w[2])); break;
+            case "drag": Drag(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "slide": Slide(w[1], float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "key":
                 if (arg != "escape") return "unknown key: " + arg + "\n";

@@ -116,7 +116,7 @@ public class CameraAnimatorTrigger : MonoBehaviour
 	public void onHideAviseParticle()
 	{
 		p_avise_animation.SetActive (false);
-		p_action_animation.SetActive (true);
+		p_action_animation.SetActive (false);
 	}
 
 	public void onShowReactionParticle()

@@ -406,6 +406,7 @@ public class ExercisesGUI : Gui
     }
     public void showResultQuiz(Question.ResultType tResult, string organ = "", string correctOrgan = "")
     {
+        StopAllCoroutines(); // the last result's change to its right answer
         GameObject result   = quizExercise.transform.FindChild("resultQuestion").gameObject;
         result.SetActive(true);
         GameObject correct      = result.transform.FindChildByName("iconCorrect").gameObject;
@@ -478,6 +479,9 @@ public class ExercisesGUI : Gui
         pointsGroup.SetActive(true);
         timerGroup.SetActive(true);
         lblNumberQuestion.gameObject.SetActive(true);
+        pointsGroupAR.SetActive(true);
+        timerGroupAR.SetActive(true);
+        lblNumberQuestionAR.gameObject.SetActive(true);
     }
 
     public void hideCommonElements()
@@ -486,6 +490,9 @@ public class ExercisesGUI : Gui
         pointsGroup.SetActive(false);
         timerGroup.SetActive(false);
         lblNumberQuestion.gameObject.SetActive(false);
+        pointsGroupAR.SetActive(false);
+        timerGroupAR.SetActive(false);
+        lblNumberQuestionAR.gameObject.SetActive(false);
     }
 
     public void hideFinalCount()

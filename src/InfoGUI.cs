@@ -109,6 +109,7 @@ public class InfoGUI : Gui
 	{	
 		show ();
 		
+		descrip_panel.SetActive (true);
 		descrip_panel.GetComponent<TweenScale>().ResetToBeginning();
 		descrip_panel.GetComponent<TweenScale>().enabled = true;
 		tip_panel.SetActive (false);
@@ -118,6 +119,7 @@ public class InfoGUI : Gui
 	{
 		show ();
 
+		tip_panel.SetActive (true);
 		tip_panel.GetComponent<TweenScale>().ResetToBeginning();
 		tip_panel.GetComponent<TweenScale>().enabled = true;
 		descrip_panel.SetActive (false);

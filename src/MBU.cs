@@ -57,6 +57,7 @@ public class MBU {
 		public void cleanGO() { 
 				MBU_GO  = null;
 				MBU_GO2 = null;
+				b_double = false;
 		}
 
 		public void updateName(string _name) { 

@@ -173,8 +173,8 @@ public class MBU_Manager
     {
         try
         {
-            hidden_MBUs.Add(GO.GetComponent<MBU_ident>().MBU_owner);
             GO.GetComponent<MBU_ident>().MBU_owner.hideGO();
+            hidden_MBUs.Add(GO.GetComponent<MBU_ident>().MBU_owner);
         }
         catch (Exception)
         {
@@ -201,7 +201,8 @@ public class MBU_Manager
             foreach (MBU mbu in hidden_MBUs)
             {
                 mbu.showGO();
-                mbu.MBU_GO.GetComponent<MBU_ident>().recoverMaterial();
+                if (mbu.MBU_GO != null && mbu.MBU_GO.GetComponent<MBU_ident>()) // cleared or not a part: the others go on
+                    mbu.MBU_GO.GetComponent<MBU_ident>().recoverMaterial();
             }
             hidden_MBUs.Clear();
         }
@@ -332,7 +333,7 @@ public class MBU_Manager
                 n_question++;
                 language_key = Language.Get(getSystemMBU(system)[i].name + "_question_" + n_question, AnatomySharedData.getNameSystem(system) + "_System");
             }
-            getNQuestions(system)[i] = n_question - 1;
+            getNQuestions(system)[i] = language_key.Contains("#!#") ? n_question - 1 : n_question;
         }
     }
 

@@ -34,7 +34,7 @@ public class MainLoadScene : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
 
-            progress = Mathf.Clamp((int)(async.progress * 1000), 0, 100);
+            progress = Mathf.Clamp((int)(async.progress * 100), 0, 100);
             progress = Mathf.Clamp(progress, 0, 99);
 
             loading_GUI.loading_text.text = Language.Get("loading_screen1", "Anatomy_General") + " " + progress.ToString() + "%";

@@ -50,7 +50,7 @@ public class PU_Manager  {
 			return current_step;
 		}
 		set {
-			current_step = 0;
+			current_step = value;
 		}
 	}
 

@@ -33,7 +33,8 @@ public class PopupActivity : Activity
         acceptButton.target = target;
         acceptButton.message = method;
 
-        isModal = modal;
+        if (_state == State.CLOSED) // an open popup stays as modal as it opened
+            isModal = modal;
         init();
     }
 

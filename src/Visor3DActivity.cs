@@ -719,8 +719,6 @@ public class Visor3DActivity : Activity, Observable
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
 
         Info_GUI.setInfo(selectedTitle, selectedObject.GetComponent<MBU_ident>().MBU_owner.description);
-        // The first-time help leaves the panels hidden
-        Info_GUI.descrip_panel.SetActive(true);
         Info_GUI.showDescription();
     }
 
@@ -730,7 +728,6 @@ public class Visor3DActivity : Activity, Observable
         SoundManagerActivity.instance.PlaySound(SoundManagerActivity.button);
 
         Info_GUI.setTip(Language.Get("title_tip", languageSheet), selectedTip);
-        Info_GUI.tip_panel.SetActive(true);
         Info_GUI.showTip();
     }
 

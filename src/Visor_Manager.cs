@@ -304,6 +304,8 @@ public class Visor_Manager : MonoBehaviour {
 	}
 	
 	void createCommon_groups(){
+		if (common_groups.ListGameObjects.Count > 0) // the same parts on every load: linked once
+			return;
 		MBU[] mbus= MainActivity.getInstance().managerMBUs.common_groups;
 		foreach(Transform child in teeth_group.transform){
 			this.common_groups.addGameObjectToList(child.gameObject);

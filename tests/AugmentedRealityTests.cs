@@ -96,10 +96,12 @@ public class AugmentedRealityTests
         using (Session s = new Session("Android"))
         {
             Visor(s);
-            UnityEngine.Object.FindObjectsOfType<LearnBarConfiguration>()[0].ToogleRA(false);
+            LearnBarConfiguration learnBar = UnityEngine.Object.FindObjectsOfType<LearnBarConfiguration>()[0];
+            learnBar.ToogleRA(false);
             string v = s.Do("click btnRA");
             Assert.Contains("PopupGUI/text: Allow the app to use the camera", v);
             Assert.Contains("view: camera noARCamera", v);
+            PopupActivity.instance.ShowPopupOneButton("note", learnBar.gameObject, "popupPermisionRA"); // over the modal one
             v = s.Do("click btnAccept");
             Assert.DoesNotContain("PopupGUI", v);
             Assert.False(AugmentedRealityActivity.IsAR);

@@ -30,6 +30,7 @@ public class LearnTests
             Assert.Contains("selected stomach (selected_material)", screen);
             Assert.Contains("descrip_label: The [ffffff]stomach[-]", s.Do("click descrip_btn"));
             Assert.Contains("tip_background/descrip_label:", s.Do("click tip_btn"));
+            Assert.Contains("descrip_background/descrip_label: The", s.Do("click descrip_btn"));
             Assert.Contains("selected stomach (selected_material_trans)", s.Do("click alpha_btn"));
             Assert.Contains("selected stomach (selected_material)", s.Do("click alpha_btn"));
             Assert.Contains("Label: LIVER", s.Do("tap liver"));
@@ -64,6 +65,16 @@ public class LearnTests
             Assert.False(visor.respiratory_system_group.activeSelf);
             Assert.False(visor.pulmonary_veins_arteries.activeSelf);
             Assert.True(visor.digestive_system_group.activeSelf);
+
+            // A part linked again with one side only hides as a single part
+            MBU kidney = new MBU("kidney", "", "", AnatomySharedData.TYPE_SYSTEM.EXCRETORY_SYSTEM);
+            GameObject left = visor.excretory_system_group.transform.Find("kidney_left").gameObject;
+            kidney.setGO(left, true);
+            kidney.setGO(visor.excretory_system_group.transform.Find("kidney_right").gameObject, true);
+            kidney.cleanGO();
+            kidney.setGO(left, true);
+            kidney.hideGO();
+            Assert.False(left.activeSelf);
         }
     }
 
