@@ -58,35 +58,35 @@ public class AnatomyExerciseMenuActivity : BaseExerciseMenuActivity
 	
 	protected void setupGUIObject()
 	{
-		da = GameObject.Find("ExerciseMenuGUI").GetComponent<ExerciseMenuGUI>();
+		exerciseMenuGUI = GameObject.Find("ExerciseMenuGUI").GetComponent<ExerciseMenuGUI>();
 		
 		
 		SetColors(new Color32(223,137,19,255),new Color32(246,178,33,255),new Color32(246,178,33,255),new Color32(153,53,43,255));
 
 
-		findButton = da.transform.FindChildByName("FindButton").gameObject;
+		findButton = exerciseMenuGUI.transform.FindChildByName("FindButton").gameObject;
 		
 		findTweenScale = findButton.transform.FindChildByName("contentTween").GetComponent<TweenScale>();
 		
 		findlbl = findButton.transform.FindChildByName("contentTween").FindChildByName("textLabel").GetComponent<UILabel>();
 		
-		da.configureButton(findButton,this.gameObject,"findButtonMethod");
+		exerciseMenuGUI.configureButton(findButton,this.gameObject,"findButtonMethod");
 		
 		
-		testButton = da.transform.FindChildByName("TestButton").gameObject;
+		testButton = exerciseMenuGUI.transform.FindChildByName("TestButton").gameObject;
 		testTweenScale = testButton.transform.FindChildByName("contentTween").GetComponent<TweenScale>();
 
 		testlbl = testTweenScale.transform.FindChildByName("textLabel").GetComponent<UILabel>();
 
-		da.configureButton(testButton,this.gameObject,"testButtonMethod");
+		exerciseMenuGUI.configureButton(testButton,this.gameObject,"testButtonMethod");
 		
-		quizButton = da.transform.FindChildByName("QuizButton").gameObject;
+		quizButton = exerciseMenuGUI.transform.FindChildByName("QuizButton").gameObject;
 		quizTweenScale = quizButton.transform.FindChildByName("contentTween").GetComponent<TweenScale>();
 		quizlbl = quizTweenScale.transform.FindChildByName("textLabel").GetComponent<UILabel>();
 
-		da.configureButton(quizButton,this.gameObject,"quizButtonMethod");
+		exerciseMenuGUI.configureButton(quizButton,this.gameObject,"quizButtonMethod");
 		
-		titlelbl = da.transform.FindChildByName("HeaderLabel").GetComponent<UILabel>();
+		titlelbl = exerciseMenuGUI.transform.FindChildByName("HeaderLabel").GetComponent<UILabel>();
 
 	}
 	
@@ -98,7 +98,7 @@ public class AnatomyExerciseMenuActivity : BaseExerciseMenuActivity
 		
 		
 		
-		da.show();
+		exerciseMenuGUI.show();
 		startBtnAnimations();
 		AnatomyBarActivity.instance.Location= AnatomyBarActivity.LocationBar.MENU_EXERCISE_LOC;
 		
@@ -132,7 +132,7 @@ public class AnatomyExerciseMenuActivity : BaseExerciseMenuActivity
 		if(_state == State.CLOSED || _state == State.CLOSING)
 			return false;
 			
-		da.hide();
+		exerciseMenuGUI.hide();
 		
 		setState= State.CLOSED;
 		return true;
@@ -171,7 +171,7 @@ public class AnatomyExerciseMenuActivity : BaseExerciseMenuActivity
 			selectedExercise = AnatomySharedData.TYPE_EXERCISE.FIND_EXERCISE;
 			Analytics.GetInstance().SendScreen("Exercise Config " + AnatomySharedData.TYPE_EXERCISE.FIND_EXERCISE);
 			SettingsExercisesActivity.getInstance().init();
-			da.hide();
+			exerciseMenuGUI.hide();
 			
 		    AnatomyBarActivity.instance.LoadConfiguration(true);
 		    
@@ -188,7 +188,7 @@ public class AnatomyExerciseMenuActivity : BaseExerciseMenuActivity
 			selectedExercise = AnatomySharedData.TYPE_EXERCISE.TEST_EXERCISE;
 			Analytics.GetInstance().SendScreen("Exercise Config " + AnatomySharedData.TYPE_EXERCISE.TEST_EXERCISE);
 			SettingsExercisesActivity.getInstance().init();
-			da.hide();
+			exerciseMenuGUI.hide();
 			
 		    AnatomyBarActivity.instance.LoadConfiguration(true);
 		    
@@ -207,7 +207,7 @@ private void quizButtonMethod()
 			selectedExercise = AnatomySharedData.TYPE_EXERCISE.QUIZ_EXERCISE;
 			Analytics.GetInstance().SendScreen("Exercise Config " + AnatomySharedData.TYPE_EXERCISE.QUIZ_EXERCISE);
 			SettingsExercisesActivity.getInstance().init();
-			da.hide();
+			exerciseMenuGUI.hide();
 			
 		    AnatomyBarActivity.instance.LoadConfiguration(true);
 		    

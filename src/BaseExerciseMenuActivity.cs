@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>Base activity <c>BaseExerciseMenuActivity</c> of the exercise menu</summary>
-/// <remarks>Keeps the <see cref="ExerciseMenuGUI"/> (<see cref="da"/>) and its colours.</remarks>
+/// <remarks>Keeps the <see cref="ExerciseMenuGUI"/> (<see cref="exerciseMenuGUI"/>) and its colours.</remarks>
 public class BaseExerciseMenuActivity : Activity
 {
     #region Variables
     /// <summary>
     /// Interface of the exercise menu
     /// </summary>
-    protected ExerciseMenuGUI da;
+    protected ExerciseMenuGUI exerciseMenuGUI;
 
     //colours of the menu
     protected Color32 colorHeaderBar;
@@ -47,9 +47,9 @@ public class BaseExerciseMenuActivity : Activity
         this.colorButtonIcon = colorButtonIcon;
         this.colorText = colorText;
 
-        if (da == null)
-            da = GameObject.Find("ExerciseMenuGUI").GetComponent<ExerciseMenuGUI>();
-        da.SetColors(colorHeaderBar, colorButton, colorButtonIcon, colorText);
+        if (exerciseMenuGUI == null)
+            exerciseMenuGUI = GameObject.Find("ExerciseMenuGUI").GetComponent<ExerciseMenuGUI>();
+        exerciseMenuGUI.SetColors(colorHeaderBar, colorButton, colorButtonIcon, colorText);
     }
     #endregion
 }

@@ -64,14 +64,13 @@ public class InfoGUI : Gui
 		opacityText = visorOp.FindChildByName("opacityText").GetComponent<UILabel>();
 
 		Transform barOp = feedback_bar.transform.FindChildByName("bar_options");
-		Transform aux0 = barOp.transform.FindChildByName ("option0");
+		Transform option0 = barOp.transform.FindChildByName ("option0");
 		optionProcess = barOp.transform.FindChildByName ("option1").GetComponent<UIWidget>();
 		optionRA = barOp.transform.FindChildByName ("option2").GetComponent<UIWidget>();
 		optionPose = barOp.transform.FindChildByName ("option3").GetComponent<UIWidget>();
-		Transform aux3 = barOp.transform.FindChildByName ("option3");
 
-		optionTitle0 = aux0.transform.FindChildByName ("title").GetComponent<UILabel>();
-		optionDesc0 = aux0.transform.FindChildByName("description").GetComponent<UILabel>();
+		optionTitle0 = option0.transform.FindChildByName ("title").GetComponent<UILabel>();
+		optionDesc0 = option0.transform.FindChildByName("description").GetComponent<UILabel>();
 		optionTitle1 = optionProcess.transform.FindChildByName ("title").GetComponent<UILabel>();
 		optionDesc1 = optionProcess.transform.FindChildByName("description").GetComponent<UILabel>();
 		optionTitle2 = optionRA.transform.FindChildByName ("title").GetComponent<UILabel>();

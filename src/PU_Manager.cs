@@ -123,31 +123,31 @@ public class PU_Manager  {
 	}
 
 	public PU get_system(){
-		PU sss = null;
+		PU step = null;
 		switch (t_system) {
 		case AnatomySharedData.TYPE_SYSTEM.DIGESTIVE_SYSTEM:
-			sss = this.digestive_system [current_step];
+			step = this.digestive_system [current_step];
 			break;
 		case AnatomySharedData.TYPE_SYSTEM.RESPIRATORY_SYSTEM:
-			sss = this.respiration_system [current_step];
+			step = this.respiration_system [current_step];
 			break;
 		case AnatomySharedData.TYPE_SYSTEM.CIRCULATION_SYSTEM:
-			sss = this.circulation_system [current_step];
+			step = this.circulation_system [current_step];
 			break;
 		case AnatomySharedData.TYPE_SYSTEM.EXCRETORY_SYSTEM:
-			sss = this.urine_system [current_step];
+			step = this.urine_system [current_step];
 			break;
 		case AnatomySharedData.TYPE_SYSTEM.CENTRAL_NERVOUS_SYSTEM:
-			sss = this.reflex_system [current_step];
+			step = this.reflex_system [current_step];
 			break;
 		case AnatomySharedData.TYPE_SYSTEM.SKELETAL_SYSTEM:
-			sss = this.movement_system [current_step];
+			step = this.movement_system [current_step];
 			break;
 		default:
 			break;
 		}
 
-		return sss;
+		return step;
 	}
 
 	private int get_number_steps( AnatomySharedData.TYPE_SYSTEM tSystem){
