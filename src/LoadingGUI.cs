@@ -177,8 +177,7 @@ public class LoadingGUI : Gui
         }
 
 
-        bool camState = AppPlayerPrefs.AR;
-		if (camState)
+		if (AppPlayerPrefs.AR)
 			loading_label_Ra.text = Language.Get ("loading", "Anatomy_General");
 		else
 			loading_label_Ra.text = Language.Get ("loading_ra", "Anatomy_General");

@@ -34,10 +34,10 @@ public class ProcessManagerGUI : Gui
     {
         base.Awake();
 
-        GameObject nguiCameraGO = NGUITools.GetRoot(this.gameObject);
-        GameObject mobileAR = nguiCameraGO.transform.FindChild("Camera").gameObject;
+        GameObject root = NGUITools.GetRoot(this.gameObject);
+        GameObject camera = root.transform.FindChild("Camera").gameObject;
         UIPanel _myPanel = this.GetComponent<UIPanel>();
-        _myPanel.SetAnchor(mobileAR, 65,0,0,0);
+        _myPanel.SetAnchor(camera, 65,0,0,0);
         hide();
     }
         public override void show()

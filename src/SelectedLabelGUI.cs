@@ -22,14 +22,14 @@ public class SelectedLabelGUI : Gui {
 
 	float pixelSizeAdjustment;
 
-	TweenAlpha selectLabelGUI;
+	TweenAlpha selectedLabelAlpha;
 
 		
 	protected override void Awake(){
 		base.Awake();
 		selected_label = GameObject.Find("Label_background/Label").GetComponent<UILabel>();
 		selected_label_GO = GameObject.Find("SelectedLabel");
-		selectLabelGUI = GetComponent<TweenAlpha>();
+		selectedLabelAlpha = GetComponent<TweenAlpha>();
 
 		maxWitdhLine = lineSprite.width;
 		
@@ -47,8 +47,8 @@ public class SelectedLabelGUI : Gui {
 	{
 		base.show ();
 		is_visible = true;
-		selectLabelGUI.ResetToBeginning();
-		selectLabelGUI.enabled = true;
+		selectedLabelAlpha.ResetToBeginning();
+		selectedLabelAlpha.enabled = true;
 	}
 	
 	public override void hide()

@@ -60,7 +60,7 @@ public class TipsManager
 
 	public void loadTips(AnatomySharedData.TYPE_SYSTEM system){
 		int num_MBU = MainActivity.getInstance ().managerMBUs.getSystemMBU (system).Length;
-		setSystem (system).Clear();
+		getSystemTips (system).Clear();
 		for (int i = 0; i < num_MBU; i++) {
 			Tip today_tip = new Tip (MainActivity.getInstance().managerMBUs.getSystemMBU(system)[i].name);
 			string tipToday = "";
@@ -71,12 +71,12 @@ public class TipsManager
 				if (!tipToday.Contains ("#!#"))
 					today_tip.num_tips++;
 			}
-			setSystem (system).Add(today_tip);
+			getSystemTips (system).Add(today_tip);
 		}
 	}
 
 	public string getTipFromMBU(string MBU_name, AnatomySharedData.TYPE_SYSTEM system){
-		List<Tip> tlist = setSystem (system);
+		List<Tip> tlist = getSystemTips (system);
 		if (tlist != null) {
 			for (int i = 0; i < tlist.Count; i++) {
 				if (tlist [i].name == MBU_name) {
@@ -102,7 +102,7 @@ public class TipsManager
 		}
 	}
 
-	private List<Tip> setSystem(AnatomySharedData.TYPE_SYSTEM system){
+	private List<Tip> getSystemTips(AnatomySharedData.TYPE_SYSTEM system){
 		switch (system) {
 		case AnatomySharedData.TYPE_SYSTEM.DIGESTIVE_SYSTEM:
 			return digestive_system_Tips;

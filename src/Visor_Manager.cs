@@ -366,7 +366,7 @@ public class Visor_Manager : MonoBehaviour {
 		if(listMbu!=null)
 			foreach(GameObject go in listGameObj){	
 			
-			bool hide_go=false;
+			bool show_go=false;
 			for(int a=0;a<go.transform.childCount;a++){
 				string nameGoChild=go.transform.GetChild(a).name;
 				string nameToCompare=string.Empty;
@@ -392,12 +392,12 @@ public class Visor_Manager : MonoBehaviour {
 					}
 				}
 				if(isFinded){
-					hide_go=true;
+					show_go=true;
 					go.transform.GetChild(a).gameObject.SetActive(true);
 					
 				}	
 			}
-			if(hide_go){
+			if(show_go){
 				go.SetActive(true);
 			}
 		}
