@@ -34,7 +34,7 @@ public class Exercise
         // All posible structs to get randomly from
         List<int> ListQuestions = new List<int>();
 		List<int> ListQuestionsAux = new List<int>();
-        int Length = (int) MainActivity.getInstance().managerMBUs.getSystemMBU(system_type).Length;
+        int Length = MainActivity.getInstance().managerMBUs.getSystemMBU(system_type).Length;
         for (int i = 0; i < Length; i++)
         {
             if(qtype == AnatomySharedData.TYPE_EXERCISE.QUIZ_EXERCISE)
@@ -140,7 +140,6 @@ public class Exercise
             else
             {
                 incorrect_answers++;
-                points = points;
             }
         }
 

@@ -254,7 +254,7 @@ public class ExerciseManagerActivity : Activity, Observer
                     Visor3DActivity.getInstance().objectSelected = objectSelectedQuiz;
                     time_interaction = 2.0f;
                     Visor3DActivity.getInstance().setMaterial(correct_material);
-                    string nameSolution = exercise.question_list[exercise.current_question].solution.ToString();
+                    string nameSolution = exercise.question_list[exercise.current_question].solution;
                     string nameSolutionSelected = Language.Get((nameSolution + "_art"), (AnatomySharedData.getNameSystem(selectedSystem) + "_System"));
                     ExerciseGUI_Control.showResultQuiz(Question.ResultType.CORRECT, nameSolutionSelected, string.Empty);
                     ExerciseGUI_Control.enableNextQuestion(false);
@@ -263,7 +263,7 @@ public class ExerciseManagerActivity : Activity, Observer
                 {
                     SoundManagerActivity.instance.PlaySound(SoundManagerActivity.exercise_wrong);
                     time_interaction = 2.0f;
-                    string nameSolution = exercise.question_list[exercise.current_question].solution.ToString();
+                    string nameSolution = exercise.question_list[exercise.current_question].solution;
 
                     string nameSolutionTimeOut = Language.Get(nameSolution, (AnatomySharedData.getNameSystem(selectedSystem) + "_System"));
                     ExerciseGUI_Control.showResultQuiz(Question.ResultType.TIME_OUT, string.Empty, nameSolutionTimeOut);
@@ -278,7 +278,7 @@ public class ExerciseManagerActivity : Activity, Observer
                     if (wrongSelected.Contains("MISSING"))
                         wrongSelected = Language.Get((Visor3DActivity.getInstance().selected_name + "_art"), "Common_Groups_System");
 
-                    string nameSolution = exercise.question_list[exercise.current_question].solution.ToString();
+                    string nameSolution = exercise.question_list[exercise.current_question].solution;
                     string nameSolutionIncorrect = Language.Get(nameSolution, (AnatomySharedData.getNameSystem(selectedSystem) + "_System"));
 
                     ExerciseGUI_Control.showResultQuiz(Question.ResultType.INCORRECT, wrongSelected, nameSolutionIncorrect);
@@ -471,7 +471,6 @@ public class ExerciseManagerActivity : Activity, Observer
     /// <param name="_num_exercises">int num exercises</param>
     public bool setNumExercises(int _num_exercises)
     {
-        int sizeSystem = MainActivity.getInstance().managerMBUs.getSystemSize(selectedSystem, false);
         num_exercises = _num_exercises;
         return true;
     }
@@ -576,7 +575,7 @@ public class ExerciseManagerActivity : Activity, Observer
             ExerciseGUI_Control.enableNextQuestion(false);
             ExerciseGUI_Control.showFinalCount(exercise.correct_answers, exercise.incorrect_answers, exercise.points, exercise.getTotalTime(duration));
 
-            float percent = ((float)(exercise.correct_answers) / (float)(exercise.correct_answers + exercise.incorrect_answers)) * 100f;
+            float percent = ((float)(exercise.correct_answers) / (exercise.correct_answers + exercise.incorrect_answers)) * 100f;
             Analytics.GetInstance().SendEvent("Exercise", ("Finish exercise " + typeExercise.ToString()), ((int)percent).ToString());
 
             Visor3DActivity.getInstance().resetCamera();

@@ -53,14 +53,14 @@ public class ExercisesGUI : Gui
 
     public  static string language_Exercise_sheet = "Game";
 	
-    private UnityEngine.Color32 colorCorrect = new Color32((byte)138, (byte)178, (byte)000, (byte)255);
-    private UnityEngine.Color32 colorFail = new Color32((byte)254, (byte)120, (byte)020, (byte)255);
-    private UnityEngine.Color32 colorFailTest = new Color32((byte)183, (byte)013, (byte)013, (byte)255);
+    private UnityEngine.Color32 colorCorrect = new Color32(138, 178, 0, 255);
+    private UnityEngine.Color32 colorFail = new Color32(254, 120, 20, 255);
+    private UnityEngine.Color32 colorFailTest = new Color32(183, 13, 13, 255);
     
     //Buttons TestExercise
-    private UnityEngine.Color32 colorSelected  = new Color32((byte)251, (byte)121, (byte)021, (byte)255);
-    private UnityEngine.Color32 colorNoselected = new Color32((byte)246, (byte)202, (byte)108, (byte)255);
-    private UnityEngine.Color32 colorWhite      = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+    private UnityEngine.Color32 colorSelected  = new Color32(251, 121, 21, 255);
+    private UnityEngine.Color32 colorNoselected = new Color32(246, 202, 108, 255);
+    private UnityEngine.Color32 colorWhite      = new Color32(255, 255, 255, 255);
     private int indexCorrectOptionTest = -1;
     private TweenAlpha lblTitleAlpha;
 
@@ -175,7 +175,6 @@ public class ExercisesGUI : Gui
         NumberFailAR = finalCount.transform.FindChildByName("NumberFailAR").gameObject;
         NumberTimeAR = finalCount.transform.FindChildByName("NumberTimeAR").gameObject;
         NumberPointsAR = finalCount.transform.FindChildByName("NumberPointsAR").gameObject;
-        lOptionsTest = new List<Transform>();
         lOptionsTest = testExercise.transform.FindChildsStartingWith("option");
         setCollisionOptionsTest(false);
 
@@ -201,7 +200,7 @@ public class ExercisesGUI : Gui
 
             incorrect.SetActive(false);
             titleResult.text = Language.Get("feedback_correct", language_Exercise_sheet).ToUpper();
-            Color32 colorG = new Color32((byte)138, (byte)178, (byte)000, (byte)255);
+            Color32 colorG = new Color32(138, 178, 0, 255);
             titleResult.color = colorG;
             separatorUp.color = colorG;
             separatorDown.color = colorG;
@@ -214,7 +213,7 @@ public class ExercisesGUI : Gui
             correct.SetActive(false);
             incorrect.SetActive(true);
             titleResult.text = Language.Get("feedback_incorrect", language_Exercise_sheet).ToUpper();
-            Color32 colorO = new Color32((byte)249, (byte)121, (byte)020, (byte)255);
+            Color32 colorO = new Color32(249, 121, 20, 255);
             titleResult.color = colorO;
             separatorUp.color = colorO;
             separatorDown.color = colorO;
@@ -334,7 +333,7 @@ public class ExercisesGUI : Gui
         UISprite background_Original = lOptionsTest[i].FindChild("background_separator").GetComponent<UISprite>();
         UISprite background_NewSprite = lOptionsTest[i].FindChild("background_feedback").GetComponent<UISprite>();
 
-        setColorAllOptionsTest(new Color32((byte)247, (byte)203, (byte)107, (byte)102));
+        setColorAllOptionsTest(new Color32(247, 203, 107, 102));
 
         if (i == indexCorrectOptionTest)
         {
@@ -363,7 +362,7 @@ public class ExercisesGUI : Gui
     public void showTimeoutTest()
     {
         hideSelectedOptionsTest();
-        setColorAllOptionsTest(new Color32((byte)247, (byte)203, (byte)107, (byte)102));
+        setColorAllOptionsTest(new Color32(247, 203, 107, 102));
         changeTitleOptionColorTest(lOptionsTest[indexCorrectOptionTest], colorCorrect);
         GameObject goTimeout = testExercise.transform.FindChild("timeOut").gameObject;
 	    goTimeout.SetActive(true);
@@ -436,7 +435,7 @@ public class ExercisesGUI : Gui
             incorrect.SetActive(true);
             titleResult.gameObject.SetActive(true);
             titleResult.text = Language.Get("feedback_incorrect", language_Exercise_sheet).ToUpper();
-            Color32 colorO = new Color32((byte)251, (byte)224, (byte)021, (byte)255);
+            Color32 colorO = new Color32(251, 224, 21, 255);
             titleResult.color = colorO;
 
             descResult.text = Language.Get("feedback_incorrect_desc", language_Exercise_sheet)+" "+organ;
@@ -463,7 +462,7 @@ public class ExercisesGUI : Gui
     {
         yield return new WaitForSeconds(2.5f);
         label.text = Language.Get("feedback_quiz_answer_title_0", language_Exercise_sheet)+" "+organ;
-        label.color = new Color32((byte)251, (byte)224, (byte)021, (byte)255);
+        label.color = new Color32(251, 224, 21, 255);
     }
 
     private void hideAllExercises()

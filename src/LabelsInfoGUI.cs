@@ -54,9 +54,8 @@ public class LabelsInfoGUI : Gui {
         listLeftLabels = new List<UIWidget>();
         listRightLabels = new List<UIWidget>();
 
-        List<Transform> listNoSortLeft = new List<Transform>();
         //Coger las etiquetas del panel izquierdo
-        listNoSortLeft = panelLeft.transform.FindChildsStartingWith("label");
+        List<Transform> listNoSortLeft = panelLeft.transform.FindChildsStartingWith("label");
 
         //Guardar la altura de cada etiqueta
         listHeight = new List<float>();
@@ -70,10 +69,8 @@ public class LabelsInfoGUI : Gui {
             listHeight.Add(wid.transform.position.y);
         }
 
-        List<Transform> listNoSortRight = new List<Transform>();
-        
         //Coger las etiquetas del panel derecho
-        listNoSortRight = panelRight.transform.FindChildsStartingWith("label");
+        List<Transform> listNoSortRight = panelRight.transform.FindChildsStartingWith("label");
 
         foreach (Transform tr in listNoSortRight)
         {

@@ -411,7 +411,6 @@ public class LearnBarConfiguration : BarConfiguration
 	#region HANDLE CALLBAKES
 	public void handleRA ()
 	{
-        GameObject mBodySystem = GameObject.Find("BodySystem");
         if (Platform.AR())
         {
             if (enableButtonRA)

@@ -29,7 +29,7 @@ public class Main : MonoBehaviour
         AppPlayerPrefs.checkFirstInit();
 
         //Disable status bar
-        DisableSystemUI disableSystemUI = new DisableSystemUI();
+        DisableSystemUI.DisableNavUI();
 
 		AppPlayerPrefs.AR = false;
 

@@ -141,7 +141,6 @@ public class SettingsExercisesGUI : Gui {
 		lbldigestiveAR= panelSystems.FindChildByName("DigestiveSystemAR").FindChildByName("title").GetComponent<UILabel>();
 		lblrespiratoryAR= panelSystems.FindChildByName("RespiratorySystemAR").FindChildByName("title").GetComponent<UILabel>();
 		lblexcretorAR= panelSystems.FindChildByName("ExcretorySystemAR").FindChildByName("title").GetComponent<UILabel>();
-		lblexcretorAR = panelSystems.FindChildByName("ExcretorySystemAR").FindChildByName("title").GetComponent<UILabel>();
 
 		setupTitles();
 

@@ -74,11 +74,7 @@ public class SystemSelectorGUI : Gui {
 		lblcirculatory.text = Language.Get("titleCirculatorySystem",languageSheet).ToUpper();
 		lblexcretor.text = Language.Get("titleExcretorSystem",languageSheet).ToUpper();
 
-		String titleReproSys = "titleReproductiveSystem";
-
-		string repoductiveLabel = Language.Get(titleReproSys,languageSheet).ToUpper();
-
-		lblreproductive.text = repoductiveLabel;
+		lblreproductive.text = Language.Get("titleReproductiveSystem",languageSheet).ToUpper();
 
 	}
 
