@@ -200,10 +200,9 @@ public class ExercisesGUI : Gui
 
             incorrect.SetActive(false);
             titleResult.text = Language.Get("feedback_correct", language_Exercise_sheet).ToUpper();
-            Color32 colorG = new Color32(138, 178, 0, 255);
-            titleResult.color = colorG;
-            separatorUp.color = colorG;
-            separatorDown.color = colorG;
+            titleResult.color = colorCorrect;
+            separatorUp.color = colorCorrect;
+            separatorDown.color = colorCorrect;
             titleResult.gameObject.SetActive(true);
             titleTimeOut.gameObject.SetActive(false);
         }

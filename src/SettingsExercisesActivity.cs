@@ -84,10 +84,10 @@ public class SettingsExercisesActivity : Activity
 
 		currentTime = timeEachQuestion;
 		settingsExercisesGUI_Control.setTimer (currentTime);
-		if (currentTime == 30) {
+		if (currentTime == ExerciseManagerActivity.TIME_MAX) {
 			settingsExercisesGUI_Control.setTimerSelectorUp(false);
 			settingsExercisesGUI_Control.setTimerSelectorDown(true);
-		}else if (currentTime == 10) {
+		}else if (currentTime == ExerciseManagerActivity.TIME_MIN) {
 			settingsExercisesGUI_Control.setTimerSelectorUp(true);
 			settingsExercisesGUI_Control.setTimerSelectorDown(false);
 		}else {
@@ -107,7 +107,7 @@ public class SettingsExercisesActivity : Activity
 		if (currentNumberQuestions == maxQuestions) {
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorUp (false);
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorDown (true);
-		}else if(currentNumberQuestions == 5){
+		}else if(currentNumberQuestions == ExerciseManagerActivity.NUM_MIN){
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorUp(true);
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorDown (false);
 		}else {
@@ -190,7 +190,7 @@ public class SettingsExercisesActivity : Activity
 				settingsExercisesGUI_Control.setNumberQuestionsSelectorUp (false);
 				settingsExercisesGUI_Control.alignValues ();
 			}
-			else if(currentNumberQuestions > 5) {
+			else if(currentNumberQuestions > ExerciseManagerActivity.NUM_MIN) {
 				settingsExercisesGUI_Control.setNumberQuestionsSelectorDown (true);
 				settingsExercisesGUI_Control.setNumberQuestionsSelectorUp (true);
 			}
@@ -245,12 +245,12 @@ public class SettingsExercisesActivity : Activity
 
 	public void upTimerMethod(){
 		SoundManagerActivity.instance.PlaySound (SoundManagerActivity.button,0f,false,1f);
-		if (currentTime + 5 < 30) {
+		if (currentTime + 5 < ExerciseManagerActivity.TIME_MAX) {
 			currentTime += 5;
 			settingsExercisesGUI_Control.setTimerSelectorDown (true);
 		}
 		else {
-			currentTime = 30;
+			currentTime = ExerciseManagerActivity.TIME_MAX;
 			settingsExercisesGUI_Control.setTimerSelectorUp (false);
 		}
 		settingsExercisesGUI_Control.setTimer (currentTime);
@@ -258,12 +258,12 @@ public class SettingsExercisesActivity : Activity
 
 	public void downTimerMethod(){
 		SoundManagerActivity.instance.PlaySound (SoundManagerActivity.button,0f,false,1f);
-		if (currentTime - 5 > 10) {
+		if (currentTime - 5 > ExerciseManagerActivity.TIME_MIN) {
 			currentTime -= 5;
 			settingsExercisesGUI_Control.setTimerSelectorUp (true);
 		}
 		else {
-			currentTime = 10;
+			currentTime = ExerciseManagerActivity.TIME_MIN;
 			settingsExercisesGUI_Control.setTimerSelectorDown (false);
 		}
 		settingsExercisesGUI_Control.setTimer (currentTime);
@@ -298,11 +298,11 @@ public class SettingsExercisesActivity : Activity
 
 	public void DownNQuestionsMethod(){
 		SoundManagerActivity.instance.PlaySound (SoundManagerActivity.button,0f,false,1f);
-		if (currentNumberQuestions - 1 > 5) {
+		if (currentNumberQuestions - 1 > ExerciseManagerActivity.NUM_MIN) {
 			currentNumberQuestions -= 1;
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorUp (true);
 		}else {
-			currentNumberQuestions = 5;
+			currentNumberQuestions = ExerciseManagerActivity.NUM_MIN;
 			settingsExercisesGUI_Control.setNumberQuestionsSelectorDown (false);
 		}
 		settingsExercisesGUI_Control.setNumberQuestions(currentNumberQuestions);
